@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class DisableIfNotInLeagueMode : MonoBehaviour {
+	private GameController gameController;
+	/// <summary>
+	/// Hides this object whenever the mode is anything other than league; with no GameController
+	/// found it stays visible.
+	/// </summary>
+	void OnEnable() {
+		GameObject gameManagerObj = GameObject.FindWithTag(Tags.GameController);
+		if(gameManagerObj != null){
+			gameController = gameManagerObj.GetComponent<GameController>();
+		}
+		if(gameController != null && gameController.kindCompetition != eKindCompetition.LEAGUE){
+			this.gameObject.SetActive(false);
+		}
+	}
+}

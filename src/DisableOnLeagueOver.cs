@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class DisableOnLeagueOver : MonoBehaviour {
+
+	private LeagueManager lm;
+
+	private void OnEnable(){
+	}
+	
+}

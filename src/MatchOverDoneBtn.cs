@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class MatchOverDoneBtn : MonoBehaviour {
+	private ScreenManager sm;
+	private GameManager gameManager;
+	private GameController gameController;
+
+	private eTournamentManager etm;
+	void Start()
+	{
+	}
+
+	void OnEnable()
+	{
+		if(gameManager == null){
+			GameObject gameManagerObject = GameObject.FindWithTag(Tags.GameManager);
+			sm = gameManagerObject.GetComponent<ScreenManager>();
+			gameManager = gameManagerObject.GetComponent<GameManager>();
+			etm = gameManagerObject.GetComponent<eTournamentManager>();
+			gameController = GameObject.FindWithTag(Tags.GameController).GetComponent<GameController>();
+		}
+	}
+
+	/// <summary>
+	/// Sends the player back to the screen of the competition that was just played.
+	/// </summary>
+	public void OnClick()
+	{
+		string teamInMatch = PlayerPrefs.GetString("KindCompetition");
+		
+		if(teamInMatch == "Tournament") {
+			sm.ShowTournamentPanel();
+		} else if (teamInMatch == "League") {
+			sm.ShowLeaguePanel(true);
+		} else if (teamInMatch == "Friendly") {
+			gameManager.BackToMainMenu(true);
+		} else if (teamInMatch == "eSports") {
+			// The eSports panel opens only for a clean entry that still has opponents left;
+			// otherwise the eSports leaderboard is shown.
+			if(etm.currTournamentEntry != null && !etm.currTournamentEntry.dirty && etm.currTournamentEntry.nextMatch < etm.currTournamentEntry.opponentsList.Count)
+				sm.OpenESportsPanel();
+			else
+				sm.ShowETournamentsLB();
+		} 
+	}
+}
