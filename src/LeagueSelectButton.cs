@@ -34,7 +34,7 @@ public class LeagueSelectButton : MonoBehaviour {
 		// Levels above myTeam.currentLeague are locked; leagueLevel is 1-based and indexes leagues
 		// at leagueLevel - 1.
 		if (myTeam.currentLeague >= leagueLevel) {
-			if (leagues [leagueLevel - 1].state == League.State.Initialized) {
+			if (leagues [leagueLevel - 1].state == League.State.Started) {
 				buttonText.text = "Start";
 			} else if (leagues [leagueLevel - 1].state == League.State.FirstRound ||
 				leagues [leagueLevel - 1].state == League.State.SecondRound) {

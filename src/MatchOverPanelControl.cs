@@ -811,7 +811,7 @@ public class MatchOverPanelControl : MonoBehaviour
         // The competition handlers read the match scores, so they must run before ResetGame below.
         switch (gameController.kindCompetition)
         {
-            case eKindCompetition.EXHIBITION:
+            case eKindCompetition.FRIENDLY:
                 {
                     handleFriendlyMatchOver();
                     break;

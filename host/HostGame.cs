@@ -1,0 +1,153 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Host
+{
+	/// <summary>Does the engine's part: builds the main scene, registers the match scene, runs the frames and carries out the typed commands.</summary>
+	public class HostGame
+	{
+		public void Start()
+		{
+			Engine.BeginScene("Main");
+			MainScene.Build();
+			Engine.EndScene();
+			Engine.Step();
+		}
+
+		/// <summary>As closing the program and starting it again: everything goes, the saved data stays.</summary>
+		public void Restart()
+		{
+			Engine.Shutdown();
+			Start();
+		}
+
+		public string Execute(string line)
+		{
+			var words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0) return "";
+			string rest = words.Length > 1 ? words[1] : "";
+			try
+			{
+				switch (words[0])
+				{
+					case "click": return Click(rest);
+					case "send": return Send(rest);
+					case "type": return Type(rest);
+					case "wait": Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture)); return "";
+					case "show": return Show(rest);
+					default: return "unknown command: " + words[0] + "\n";
+				}
+			}
+			catch (HostException e) { return e.Message + "\n"; }
+		}
+
+		class HostException : Exception { public HostException(string message) : base(message) { } }
+
+		/// <summary>An active object by name, or by a path of names such as LeaguePanel/Play.</summary>
+		public static GameObject Find(string path)
+		{
+			var names = path.Split('/');
+			foreach (var go in UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject))
+			{
+				if (go.name != names[names.Length - 1]) continue;
+				var t = go.transform.parent;
+				int i = names.Length - 2;
+				for (; i >= 0 && t != null; t = t.parent) if (t.name == names[i]) i--;
+				if (i < 0) return go;
+			}
+			throw new HostException("no such object: " + path);
+		}
+
+		string Click(string name)
+		{
+			var go = Find(name);
+			var button = go.GetComponent<Button>();
+			var toggle = go.GetComponent<Toggle>();
+			if (button != null)
+			{
+				if (!button.interactable) return name + " is not interactable\n";
+				button.onClick.Invoke();
+			}
+			else if (toggle != null) toggle.isOn = !toggle.isOn;
+			else return name + " is not a button or a toggle\n";
+			Engine.Step();
+			return "";
+		}
+
+		string Send(string rest)
+		{
+			var parts = rest.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+			if (parts.Length < 2) return "usage: send OBJECT METHOD [ARG]\n";
+			object arg = null;
+			if (parts.Length > 2)
+			{
+				if (int.TryParse(parts[2], out var i)) arg = i;
+				else if (float.TryParse(parts[2], NumberStyles.Float, CultureInfo.InvariantCulture, out var f)) arg = f;
+				else if (bool.TryParse(parts[2], out var b)) arg = b;
+				else arg = parts[2];
+			}
+			Find(parts[0]).SendMessage(parts[1], arg);
+			Engine.Step();
+			return "";
+		}
+
+		string Type(string rest)
+		{
+			var parts = rest.Split(new[] { ' ' }, 2);
+			var input = Find(parts[0]).GetComponent<InputField>();
+			if (input == null) return parts[0] + " is not an input field\n";
+			if (!input.interactable) return parts[0] + " is locked\n";
+			input.text = parts.Length > 1 ? parts[1] : "";
+			input.onEndEdit.Invoke(input.text);
+			Engine.Step();
+			return "";
+		}
+
+		static bool IsOpen(Animator a) { return a.gameObject.activeInHierarchy && a.GetBool("open"); }
+
+		/// <summary>The open panel and dialogs, then what stands under the object (by default, under each of them).</summary>
+		public static string Show(string name)
+		{
+			var sb = new StringBuilder();
+			var open = UnityEngine.Object.FindObjectsOfType<Animator>().Where(IsOpen).Select(a => a.gameObject).ToList();
+			sb.Append("open: ").Append(string.Join(", ", open.Select(g => g.name))).Append('\n');
+			foreach (var root in name == "" ? open : new[] { Find(name) }.ToList())
+				Describe(root, 0, sb);
+			return sb.ToString();
+		}
+
+		static void Describe(GameObject go, int depth, StringBuilder sb)
+		{
+			if (!go.activeInHierarchy) return;
+			var value = Value(go);
+			if (depth == 0 || value != null)
+				sb.Append(new string(' ', depth * 2)).Append(go.name).Append(value == null ? "" : ": " + value).Append('\n');
+			if (depth > 0 && go.GetComponent<Selectable>() != null) return;
+			foreach (Transform child in go.transform)
+				if (!(child.GetComponent<Animator>() is Animator a) || IsOpen(a))
+					Describe(child.gameObject, depth + 1, sb);
+		}
+
+		static string Value(GameObject go)
+		{
+			var text = go.GetComponent<Text>();
+			var toggle = go.GetComponent<Toggle>();
+			var input = go.GetComponent<InputField>();
+			var button = go.GetComponent<Button>();
+			var image = go.GetComponent<Image>();
+			var label = go.GetComponentInChildren<Text>();
+			string caption = label != null && label.gameObject != go ? " " + label.text : "";
+			if (toggle != null) return (toggle.isOn ? "[x]" : "[ ]") + caption;
+			if (input != null) return "[" + input.text + "]" + (input.interactable ? "" : " (locked)");
+			if (button != null) return "(" + (button.interactable ? "" : "not interactable: ") + caption.Trim() + ")";
+			if (text != null) return "\"" + text.text + "\"";
+			if (image != null && image.fillAmount < 1f) return (image.fillAmount * 100f).ToString("0") + "%";
+			return null;
+		}
+	}
+}

@@ -1,0 +1,91 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Host
+{
+	/// <summary>The objects the main scene holds, each named after its role, wired as the scene wires them.</summary>
+	public static class MainScene
+	{
+		public static GameObject Make(string name, Transform parent = null, bool active = true)
+		{
+			var go = new GameObject(name);
+			if (parent != null) go.transform.SetParent(parent, false);
+			go.SetActive(active);
+			return go;
+		}
+
+		public static Text Label(string name, Transform parent, string text = "")
+		{
+			var label = Make(name, parent).AddComponent<Text>();
+			label.text = text;
+			return label;
+		}
+
+		public static Button MakeButton(string name, Transform parent, string label, UnityAction onClick = null)
+		{
+			var button = Make(name, parent).AddComponent<Button>();
+			Label("Label", button.transform, label);
+			if (onClick != null) button.onClick.AddListener(onClick);
+			return button;
+		}
+
+		/// <summary>A panel: closed and inactive until ScreenManager opens it.</summary>
+		public static Animator Panel(string name, Transform parent)
+		{
+			var go = Make(name, parent, false);
+			return go.AddComponent<Animator>();
+		}
+
+		public static void Build()
+		{
+			var gm = Make("GameManager");
+			gm.tag = Tags.GameManager;
+			gm.AddComponent<Camera>();
+			gm.AddComponent<GameManager>();
+			var leagues = gm.AddComponent<LeagueManager>();
+			gm.AddComponent<TournamentManager>();
+			gm.AddComponent<eTournamentManager>();
+			var sm = gm.AddComponent<ScreenManager>();
+
+			var events = Make("EventSystem");
+			events.AddComponent<EventSystem>();
+			events.AddComponent<StandaloneInputModule>();
+
+			var canvas = Make("Canvas").transform;
+			sm.startScnAnimator = Panel("StartPanel", canvas);
+			sm.gameOverAnimator = Panel("GameOverPanel", canvas);
+			sm.hudAnimator = Panel("GameHUDPanel", canvas);
+			sm.tournamentPAnimator = Panel("TournamentPanel", canvas);
+			sm.eSportsTListAnimator = Panel("ESportsListPanel", canvas);
+			sm.eSportsPanelAnimator = Panel("ESportsPanel", canvas);
+			sm.leaguePAnimator = Panel("LeaguePanel", canvas);
+			sm.leagueSelectAnimator = Panel("LeagueSelectPanel", canvas);
+			sm.storeAnimator = Panel("StorePanel", canvas);
+			sm.teamAnimator = Panel("TeamPanel", canvas);
+			sm.pauseMenuAnimator = Panel("PauseMenu", canvas);
+			sm.leaderboardAnimator = Panel("LeaderboardPanel", canvas);
+			sm.matchIntroAnimator = Panel("MatchIntroPanel", canvas);
+			sm.matchOverAnimator = Panel("MatchOverPanel", canvas);
+			sm.colorPickerAnimator = Panel("ColorPickerPanel", canvas);
+
+			var start = sm.startScnAnimator.transform;
+			MakeButton("Store", start, "Store", sm.ShowStorePanel);
+			MakeButton("Back", sm.storeAnimator.transform, "Back", sm.OpenPreviousPanel);
+
+			BuildPopUpDialog(canvas);
+		}
+
+		static void BuildPopUpDialog(Transform canvas)
+		{
+			var dialog = Make("PopUpDialog", canvas);
+			dialog.AddComponent<Animator>();
+			dialog.AddComponent<AudioSource>();
+			var popUp = dialog.AddComponent<PopUpDialog>();
+			popUp.title = Label("Title", dialog.transform);
+			popUp.message = Label("Message", dialog.transform);
+			popUp.buttons = new[] { MakeButton("Button1", dialog.transform, ""), MakeButton("Button2", dialog.transform, ""), MakeButton("Button3", dialog.transform, "") };
+		}
+	}
+}

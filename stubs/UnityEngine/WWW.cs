@@ -1,0 +1,43 @@
+// Stand-in for the Unity engine's WWW (not the engine itself): the request is made over HTTP when
+// the object is made, and a coroutine that yields it goes on once it is done.
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+
+namespace UnityEngine
+{
+	public class WWW : CustomYieldInstruction
+	{
+		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+
+		public string url { get; private set; }
+		public string text { get; private set; }
+		public string error { get; private set; }
+		public bool isDone { get { return true; } }
+		public override bool keepWaiting { get { return false; } }
+
+		public WWW(string url) : this(url, null, null) { }
+
+		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+		{
+			this.url = url;
+			var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
+			if (postData != null) request.Content = new ByteArrayContent(postData);
+			if (headers != null)
+				foreach (var h in headers)
+					if (!request.Headers.TryAddWithoutValidation(h.Key, h.Value) && request.Content != null)
+						request.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
+			try
+			{
+				var response = client.Send(request);
+				text = response.Content.ReadAsStringAsync().Result;
+				if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;
+			}
+			catch (Exception e)
+			{
+				text = "";
+				error = e.InnerException?.Message ?? e.Message;
+			}
+		}
+	}
+}
