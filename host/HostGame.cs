@@ -13,6 +13,7 @@ namespace Host
 	{
 		public void Start()
 		{
+			SceneManager.RegisterBuilder("GameScene", GameScene.Build);
 			Engine.BeginScene("Main");
 			MainScene.Build();
 			Engine.EndScene();
@@ -40,6 +41,9 @@ namespace Host
 					case "type": return Type(rest);
 					case "wait": Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture)); return "";
 					case "show": return Show(rest);
+					case "joystick": return Joystick(rest);
+					case "pass": Find("Pass").GetComponent<PassControl>().OnPointerClick(null); Engine.Step(); return "";
+					case "shoot": return Shoot(rest);
 					default: return "unknown command: " + words[0] + "\n";
 				}
 			}
@@ -108,6 +112,28 @@ namespace Host
 			return "";
 		}
 
+		/// <summary>The joystick held at X (right) and Y (up), each -1 to 1, until it is moved again.</summary>
+		string Joystick(string rest)
+		{
+			var axes = rest.Split(' ');
+			var stick = Find("Joystick").GetComponent<VirtualJoystick>();
+			stick.Horizontal = float.Parse(axes[0], CultureInfo.InvariantCulture);
+			stick.Vertical = float.Parse(axes[1], CultureInfo.InvariantCulture);
+			Engine.Step();
+			return "";
+		}
+
+		/// <summary>The shoot button held for the given seconds (default 0.3), then let go.</summary>
+		string Shoot(string rest)
+		{
+			var shoot = Find("Shoot").GetComponent<ShootControl>();
+			shoot.OnPointerDown(null);
+			Engine.Run(rest == "" ? 0.3f : float.Parse(rest, CultureInfo.InvariantCulture));
+			shoot.OnPointerUp(null);
+			Engine.Step();
+			return "";
+		}
+
 		static bool IsOpen(Animator a) { return a.gameObject.activeInHierarchy && a.GetBool("open"); }
 
 		/// <summary>The open panel and dialogs, then what stands under the object (by default, under each of them).</summary>
@@ -116,6 +142,12 @@ namespace Host
 			var sb = new StringBuilder();
 			var open = UnityEngine.Object.FindObjectsOfType<Animator>().Where(IsOpen).Select(a => a.gameObject).ToList();
 			sb.Append("open: ").Append(string.Join(", ", open.Select(g => g.name))).Append('\n');
+			var ball = UnityEngine.Object.FindObjectOfType<SS_Ball>();
+			if (ball != null && name == "")
+				sb.Append("ball at (").Append(ball.transform.position.x.ToString("0.0", CultureInfo.InvariantCulture)).Append(", ")
+					.Append(ball.transform.position.z.ToString("0.0", CultureInfo.InvariantCulture)).Append(")")
+					.Append(ball.owner != null ? ", with " + ball.owner.name : "")
+					.Append(ball.inputPlayer != null ? "; you control " + ball.inputPlayer.name : "").Append('\n');
 			foreach (var root in name == "" ? open : new[] { Find(name) }.ToList())
 				Describe(root, 0, sb);
 			return sb.ToString();

@@ -47,6 +47,7 @@ namespace Host
 			var leagues = gm.AddComponent<LeagueManager>();
 			gm.AddComponent<TournamentManager>();
 			gm.AddComponent<eTournamentManager>();
+			var energy = gm.AddComponent<EnergyResourceManager>();
 			var sm = gm.AddComponent<ScreenManager>();
 
 			var events = Make("EventSystem");
@@ -55,7 +56,6 @@ namespace Host
 
 			var canvas = Make("Canvas").transform;
 			sm.startScnAnimator = Panel("StartPanel", canvas);
-			sm.gameOverAnimator = Panel("GameOverPanel", canvas);
 			sm.hudAnimator = Panel("GameHUDPanel", canvas);
 			sm.tournamentPAnimator = Panel("TournamentPanel", canvas);
 			sm.eSportsTListAnimator = Panel("ESportsListPanel", canvas);
@@ -68,13 +68,45 @@ namespace Host
 			sm.leaderboardAnimator = Panel("LeaderboardPanel", canvas);
 			sm.matchIntroAnimator = Panel("MatchIntroPanel", canvas);
 			sm.matchOverAnimator = Panel("MatchOverPanel", canvas);
+			sm.gameOverAnimator = sm.matchOverAnimator;
 			sm.colorPickerAnimator = Panel("ColorPickerPanel", canvas);
 
 			var start = sm.startScnAnimator.transform;
 			MakeButton("Store", start, "Store", sm.ShowStorePanel);
 			MakeButton("Back", sm.storeAnimator.transform, "Back", sm.OpenPreviousPanel);
+			var exhibition = MakeButton("Exhibition", start, "Exhibition");
+			exhibition.onClick.AddListener(exhibition.gameObject.AddComponent<PlayExhibition>().OnClick);
+
+			var loading = Panel("LoadingPanel", canvas);
+			Label("Text", loading.transform, "Loading...");
+			BuildMatchIntro(sm.matchIntroAnimator.transform, loading.gameObject.AddComponent<LoadingPanelControl>(), energy);
+			MakeButton("Resume", sm.pauseMenuAnimator.transform, "Resume", () => GameObject.FindWithTag(Tags.GameController).SendMessage("ResumeGame"));
+			MakeButton("Exit", sm.pauseMenuAnimator.transform, "Exit", () =>
+			{
+				var controller = GameObject.FindWithTag(Tags.GameController).GetComponent<GameController>();
+				controller.ExitGame();
+				controller.UnloadGameScene();
+				gm.GetComponent<GameManager>().BackToMainMenu(false);
+			});
+			Make("ScreenShot", canvas).AddComponent<Image>().tag = Tags.ScreenShot;
 
 			BuildPopUpDialog(canvas);
+		}
+
+		static void BuildMatchIntro(Transform panel, LoadingPanelControl loading, EnergyResourceManager energy)
+		{
+			var intro = panel.gameObject.AddComponent<MatchIntroController>();
+			intro.matchType = Label("MatchType", panel);
+			intro.homeTeamIcon = Make("HomeIcon", panel).AddComponent<Image>();
+			intro.homeTeamName = Label("HomeTeam", panel);
+			intro.awayTeamIcon = Make("AwayIcon", panel).AddComponent<Image>();
+			intro.awayTeamName = Label("AwayTeam", panel);
+			intro.matchRating = Label("Rating", panel);
+			var play = MakeButton("Play", panel, "Play");
+			var load = play.gameObject.AddComponent<LoadMatchButton>();
+			load.lpc = loading;
+			load.erm = energy;
+			play.onClick.AddListener(load.OnClick);
 		}
 
 		static void BuildPopUpDialog(Transform canvas)

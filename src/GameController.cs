@@ -492,7 +492,7 @@ public class GameController : MonoBehaviour
 	/// cutoff means that null is returned if the list is empty, if every player is
 	/// temporallyUnselectable, or if every player is at least 1000 away.
 	/// </summary>
-	GameObject SearchPlayerNearBall(List<GameObject> arrayPlayers)
+	public GameObject SearchPlayerNearBall(List<GameObject> arrayPlayers)
 	{
 		GameObject nearBallPlayer = null;
 		float ballDistance = 1000.0f;

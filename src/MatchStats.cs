@@ -24,10 +24,9 @@ public class MatchStats : MonoBehaviour {
 	private bool shotIsByPlayer;
 
 	/// <summary>
-	/// Unity calls Start, not OnStart, so this placeholder sprite only appears if something calls
-	/// OnStart directly.
+	/// Puts a placeholder sprite in the screenshot image.
 	/// </summary>
-	void OnStart()
+	void Start()
 	{
 		screenshot = GameObject.FindWithTag(Tags.ScreenShot).GetComponent<Image>();
 		Texture2D texture =  new Texture2D(2, 2, TextureFormat.RGBA4444, false);

@@ -10,9 +10,14 @@ namespace Photon
 	}
 }
 
+public enum PhotonTargets { All, Others }
+
 public class PhotonView
 {
 	public bool isMine { get { return true; } }
+
+	/// <summary>With no server there is no other player to reach: nothing is sent.</summary>
+	public void RPC(string methodName, PhotonTargets target, params object[] parameters) { }
 }
 
 public static class PhotonNetwork

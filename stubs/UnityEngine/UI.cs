@@ -7,10 +7,14 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-	/// <summary>Bool parameters only; a controller whose "open" is false is in state "Closed", otherwise "Open". No transition takes time.</summary>
+	/// <summary>Bool parameters only. The state follows the "open" bool: "Open" or "Closed", reached half a second (scaled time) after the bool changes, as a panel's open or close animation takes.</summary>
 	public class Animator : Behaviour
 	{
+		const float transitionTime = 0.5f;
+		static readonly int openHash = StringToHash("open");
 		readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
+		float changedAt = float.NegativeInfinity;
+		bool wasOpen;
 
 		public static int StringToHash(string name)
 		{
@@ -22,15 +26,21 @@ namespace UnityEngine
 			}
 		}
 
-		public void SetBool(int id, bool value) { bools[id] = value; }
+		public void SetBool(int id, bool value)
+		{
+			if (id == openHash && value != GetBool(id))
+			{
+				wasOpen = StateIsOpen();
+				changedAt = Time.time;
+			}
+			bools[id] = value;
+		}
 		public void SetBool(string name, bool value) { SetBool(StringToHash(name), value); }
 		public bool GetBool(int id) { return bools.TryGetValue(id, out var v) && v; }
 		public bool GetBool(string name) { return GetBool(StringToHash(name)); }
-		public bool IsInTransition(int layerIndex) { return false; }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
-		{
-			return new AnimatorStateInfo(GetBool(StringToHash("open")) ? "Open" : "Closed");
-		}
+		public bool IsInTransition(int layerIndex) { return Time.time - changedAt < transitionTime; }
+		bool StateIsOpen() { return IsInTransition(0) ? wasOpen : GetBool(openHash); }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(StateIsOpen() ? "Open" : "Closed"); }
 	}
 
 	public struct AnimatorStateInfo
