@@ -40,6 +40,7 @@ namespace Host
 					case "type": return Type(rest);
 					case "wait": Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture)); return "";
 					case "show": return Show(rest);
+					case "key": return Key(rest);
 					default: return "unknown command: " + words[0] + "\n";
 				}
 			}
@@ -104,6 +105,16 @@ namespace Host
 			if (!input.interactable) return parts[0] + " is locked\n";
 			input.text = parts.Length > 1 ? parts[1] : "";
 			input.onEndEdit.Invoke(input.text);
+			Engine.Step();
+			return "";
+		}
+
+		/// <summary>Holds a key down for one frame, then runs one more frame with it up again.</summary>
+		string Key(string name)
+		{
+			if (!Enum.TryParse(name, out KeyCode key)) return "no such key: " + name + "\n";
+			Input.HoldKey(key, 1);
+			Engine.Step();
 			Engine.Step();
 			return "";
 		}

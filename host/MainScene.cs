@@ -75,6 +75,7 @@ namespace Host
 			MakeButton("Back", sm.storeAnimator.transform, "Back", sm.OpenPreviousPanel);
 
 			BuildPopUpDialog(canvas);
+			SettingsScene.Build(gm.GetComponent<GameManager>(), canvas, start);
 		}
 
 		static void BuildPopUpDialog(Transform canvas)

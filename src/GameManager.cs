@@ -84,6 +84,29 @@ public class GameManager : MonoBehaviour
 		settings.SaveSettings();
 	}
 
+	/// <summary>
+	/// The settings panel's toggles: each sets its setting, applies it and saves it.
+	/// </summary>
+	public void SetMusic(bool on)
+	{
+		settings.musicOn = on;
+		if (on) Singleton<AudioManager>.Instance.PlayMusic((int)MUSIC.THEME); else Singleton<AudioManager>.Instance.StopMusic();
+		settings.SaveSettings();
+	}
+
+	public void SetSound(bool on)
+	{
+		settings.sfxOn = on;
+		Singleton<AudioManager>.Instance.UpdateSFXPlayers();
+		settings.SaveSettings();
+	}
+
+	public void SetNotifications(bool on)
+	{
+		settings.notificationsOn = on;
+		settings.SaveSettings();
+	}
+
 	public void BackToMainMenu(bool fromMatch)
 	{
 		state = InGameState.START_MENU;
