@@ -44,6 +44,7 @@ namespace Host
 					case "joystick": return Joystick(rest);
 					case "pass": Find("Pass").GetComponent<PassControl>().OnPointerClick(null); Engine.Step(); return "";
 					case "shoot": return Shoot(rest);
+					case "key": return Key(rest);
 					default: return "unknown command: " + words[0] + "\n";
 				}
 			}
@@ -130,6 +131,16 @@ namespace Host
 			shoot.OnPointerDown(null);
 			Engine.Run(rest == "" ? 0.3f : float.Parse(rest, CultureInfo.InvariantCulture));
 			shoot.OnPointerUp(null);
+			Engine.Step();
+			return "";
+		}
+
+		/// <summary>Holds a key down for one frame, then runs one more frame with it up again.</summary>
+		string Key(string name)
+		{
+			if (!Enum.TryParse(name, out KeyCode key)) return "no such key: " + name + "\n";
+			Input.HoldKey(key, 1);
+			Engine.Step();
 			Engine.Step();
 			return "";
 		}

@@ -91,6 +91,7 @@ namespace Host
 			Make("ScreenShot", canvas).AddComponent<Image>().tag = Tags.ScreenShot;
 
 			BuildPopUpDialog(canvas);
+			SettingsScene.Build(gm.GetComponent<GameManager>(), canvas, start);
 		}
 
 		static void BuildMatchIntro(Transform panel, LoadingPanelControl loading, EnergyResourceManager energy)
