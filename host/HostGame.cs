@@ -146,6 +146,8 @@ namespace Host
 			if (input != null) return "[" + input.text + "]" + (input.interactable ? "" : " (locked)");
 			if (button != null) return "(" + (button.interactable ? "" : "not interactable: ") + caption.Trim() + ")";
 			if (text != null) return "\"" + text.text + "\"";
+			if (go.GetComponent<UnityEngine.UI.Extensions.RadarPolygon>() is UnityEngine.UI.Extensions.RadarPolygon radar)
+				return string.Join(" ", radar.value.Select(v => v.ToString("0.##", CultureInfo.InvariantCulture)));
 			if (image != null && image.fillAmount < 1f) return (image.fillAmount * 100f).ToString("0") + "%";
 			return null;
 		}

@@ -73,6 +73,8 @@ namespace Host
 			var start = sm.startScnAnimator.transform;
 			MakeButton("Store", start, "Store", sm.ShowStorePanel);
 			MakeButton("Back", sm.storeAnimator.transform, "Back", sm.OpenPreviousPanel);
+			MakeButton("Team", start, "Team", sm.ShowTeamPlayerPanel);
+			TeamScene.Build(sm);
 
 			BuildPopUpDialog(canvas);
 		}

@@ -45,10 +45,10 @@ public class TeamColorPicker : MonoBehaviour {
 	public void UpdateColorPicker(Toggle toggle, string _itemName, Image _refImage){
 		toggle.isOn = true;
 		itemName = _itemName;
-		// Set before refImage changes so the picker's change event still writes the old colour to
-		// the old swatch, not the new one.
-		colorPicker.CurrentColor = _refImage.color;
+		// Set after refImage changes so the picker's change event writes the new colour to the new
+		// swatch, not the old one.
 		refImage = _refImage;
+		colorPicker.CurrentColor = _refImage.color;
 	}
 	
 	public void SaveChanges(){

@@ -157,11 +157,31 @@ namespace UnityEngine.UI
 		public class ToggleEvent : UnityEvent<bool> { }
 		public ToggleEvent onValueChanged = new ToggleEvent();
 		bool on;
+		ToggleGroup toggleGroup;
+		public ToggleGroup group
+		{
+			get { return toggleGroup; }
+			set { toggleGroup?.toggles.Remove(this); toggleGroup = value; value?.toggles.Add(this); }
+		}
+		/// <summary>In a group, turning one on turns the others off, and the one on stays on unless the group allows none.</summary>
 		public bool isOn
 		{
 			get { return on; }
-			set { if (on == value) return; on = value; onValueChanged.Invoke(value); }
+			set
+			{
+				if (on == value) return;
+				if (!value && toggleGroup != null && !toggleGroup.allowSwitchOff && !toggleGroup.toggles.Exists(t => t != this && t.on)) return;
+				on = value;
+				if (value && toggleGroup != null) foreach (var t in toggleGroup.toggles.ToArray()) if (t != this) t.isOn = false;
+				onValueChanged.Invoke(value);
+			}
 		}
+	}
+
+	public class ToggleGroup : UIBehaviour
+	{
+		public bool allowSwitchOff;
+		internal readonly List<Toggle> toggles = new List<Toggle>();
 	}
 
 	public class InputField : Selectable
