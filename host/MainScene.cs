@@ -89,6 +89,8 @@ namespace Host
 				gm.GetComponent<GameManager>().BackToMainMenu(false);
 			});
 			Make("ScreenShot", canvas).AddComponent<Image>().tag = Tags.ScreenShot;
+			MakeButton("Team", start, "Team", sm.ShowTeamPlayerPanel);
+			TeamScene.Build(sm);
 
 			BuildPopUpDialog(canvas);
 			SettingsScene.Build(gm.GetComponent<GameManager>(), canvas, start);
