@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Soomla.Store;
 
 /// <summary>
 /// The store the game's purchases go through. On ALVATEC they are paid through Paga.
@@ -60,11 +61,20 @@ public class GameManager : MonoBehaviour
 		get { return PLATFORM.ALVATEC; }
 	}
 
+	// The store's events are heard once for the life of the program.
+	private static LandaTroEventHandler storeEventHandler;
+
 	void Awake()
 	{
 		settings = new Settings();
 		// The AI plays at the level of the team's league.
 		difficulty = (LevelOfDifficulty)(Singleton<MyTeam>.Instance.currentLeague - 1);
+
+		if (storeEventHandler == null)
+		{
+			storeEventHandler = new LandaTroEventHandler();
+		}
+		SoomlaStore.Initialize(new LandaTroAssets());
 	}
 
 	public InGameState GetState()
