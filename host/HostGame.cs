@@ -159,6 +159,7 @@ namespace Host
 					.Append(ball.transform.position.z.ToString("0.0", CultureInfo.InvariantCulture)).Append(")")
 					.Append(ball.owner != null ? ", with " + ball.owner.name : "")
 					.Append(ball.inputPlayer != null ? "; you control " + ball.inputPlayer.name : "").Append('\n');
+			if (name == "" && GameObject.Find("Wallet") is GameObject wallet) open.Add(wallet);
 			foreach (var root in name == "" ? open : new[] { Find(name) }.ToList())
 				Describe(root, 0, sb);
 			return sb.ToString();
@@ -166,14 +167,33 @@ namespace Host
 
 		static void Describe(GameObject go, int depth, StringBuilder sb)
 		{
-			if (!go.activeInHierarchy) return;
+			if (!go.activeInHierarchy || go.transform.localScale.x == 0f) return;
 			var value = Value(go);
 			if (depth == 0 || value != null)
 				sb.Append(new string(' ', depth * 2)).Append(go.name).Append(value == null ? "" : ": " + value).Append('\n');
 			if (depth > 0 && go.GetComponent<Selectable>() != null) return;
+			var children = new StringBuilder();
+			string last = null;
+			int repeats = 0;
 			foreach (Transform child in go.transform)
-				if (!(child.GetComponent<Animator>() is Animator a) || IsOpen(a))
-					Describe(child.gameObject, depth + 1, sb);
+			{
+				if (child.GetComponent<Animator>() is Animator a && !IsOpen(a)) continue;
+				var one = new StringBuilder();
+				Describe(child.gameObject, depth + 1, one);
+				if (one.ToString() == last) { repeats++; continue; }
+				Flush(children, last, repeats);
+				last = one.ToString();
+				repeats = 1;
+			}
+			Flush(children, last, repeats);
+			sb.Append(children);
+		}
+
+		/// <summary>Siblings that show the same are shown once, with their count.</summary>
+		static void Flush(StringBuilder sb, string shown, int repeats)
+		{
+			if (string.IsNullOrEmpty(shown)) return;
+			sb.Append(repeats > 1 && shown.IndexOf('\n') == shown.Length - 1 ? shown.TrimEnd('\n') + " x" + repeats + "\n" : shown);
 		}
 
 		static string Value(GameObject go)

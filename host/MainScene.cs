@@ -92,6 +92,7 @@ namespace Host
 			MakeButton("Team", start, "Team", sm.ShowTeamPlayerPanel);
 			TeamScene.Build(sm);
 
+			MatchOverScene.Build(sm, canvas);
 			BuildPopUpDialog(canvas);
 			SettingsScene.Build(gm.GetComponent<GameManager>(), canvas, start);
 		}
