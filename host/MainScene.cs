@@ -48,6 +48,7 @@ namespace Host
 			gm.AddComponent<TournamentManager>();
 			gm.AddComponent<eTournamentManager>();
 			var energy = gm.AddComponent<EnergyResourceManager>();
+			gm.AddComponent<TrainingManager>();
 			var sm = gm.AddComponent<ScreenManager>();
 
 			var events = Make("EventSystem");
@@ -93,6 +94,7 @@ namespace Host
 			TeamScene.Build(sm);
 
 			BuildPopUpDialog(canvas);
+			TrainingScene.Build(canvas);
 			SettingsScene.Build(gm.GetComponent<GameManager>(), canvas, start);
 		}
 

@@ -70,16 +70,17 @@ namespace Host
 				toggle.onValueChanged.AddListener(select.isToggled);
 			}
 
-			// The training buttons: the card shows or hides them; what they do belongs to training.
+			// The training buttons: the card shows or hides them; each passes its skill's postfix to the card.
 			var buttons = new GameObject[3, 4];
 			var complete = new CompleteSkillBtnControl[4];
 			for (int i = 0; i < 4; i++)
 			{
-				buttons[0, i] = MainScene.MakeButton(skills[i] + "Upgrade", card, "Upgrade").gameObject;
-				buttons[1, i] = MainScene.MakeButton(skills[i] + "Complete", card, "Complete").gameObject;
+				string postfix = skills[i].ToLower();
+				buttons[0, i] = MainScene.MakeButton(skills[i] + "Upgrade", card, "Upgrade", () => ppc.UpgradePlayerSkill(postfix)).gameObject;
+				buttons[1, i] = MainScene.MakeButton(skills[i] + "Complete", card, "Complete", () => ppc.CompletePlayerTraining(postfix)).gameObject;
 				complete[i] = buttons[1, i].AddComponent<CompleteSkillBtnControl>();
 				complete[i].timer = MainScene.Label("Timer", buttons[1, i].transform);
-				buttons[2, i] = MainScene.MakeButton(skills[i] + "Use", card, "Use").gameObject;
+				buttons[2, i] = MainScene.MakeButton(skills[i] + "Use", card, "Use", () => ppc.UsePlayerTraining(postfix)).gameObject;
 			}
 			ppc.attackUpgradeBtn = buttons[0, 0]; ppc.defenseUpgradeBtn = buttons[0, 1]; ppc.speedUpgradeBtn = buttons[0, 2]; ppc.staminaUpgradeBtn = buttons[0, 3];
 			ppc.attackCompleteBtn = complete[0]; ppc.defenseCompleteBtn = complete[1]; ppc.speedCompleteBtn = complete[2]; ppc.staminaCompleteBtn = complete[3];

@@ -396,11 +396,11 @@ public class PlayerPaneController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// tce.playerIndex may name a player other than the one shown, yet the buttons updated are this
-	/// pane's shared ones.
+	/// The buttons are redrawn for the player shown, whichever player's training completed.
 	/// </summary>
 	private void OnTrainingCompleted(TrainingCompletedEvent tce){
-		TeamPlayer player = players[tce.playerIndex];
+		TeamPlayer player = players[index];
+		ResetButtons();
 		PlayerTrainingStatus(player);
 	}
 }
