@@ -48,6 +48,7 @@ namespace Host
 			gm.AddComponent<TournamentManager>();
 			gm.AddComponent<eTournamentManager>();
 			var energy = gm.AddComponent<EnergyResourceManager>();
+			gm.AddComponent<TrainingManager>();
 			var sm = gm.AddComponent<ScreenManager>();
 
 			var events = Make("EventSystem");
@@ -94,6 +95,7 @@ namespace Host
 
 			MatchOverScene.Build(sm, canvas);
 			BuildPopUpDialog(canvas);
+			TrainingScene.Build(canvas);
 			SettingsScene.Build(gm.GetComponent<GameManager>(), canvas, start);
 		}
 
