@@ -47,6 +47,7 @@ namespace Host
 			var leagues = gm.AddComponent<LeagueManager>();
 			gm.AddComponent<TournamentManager>();
 			gm.AddComponent<eTournamentManager>();
+			gm.AddComponent<AlvaTecProfileManager>();
 			var sm = gm.AddComponent<ScreenManager>();
 
 			var events = Make("EventSystem");
@@ -75,6 +76,7 @@ namespace Host
 			MakeButton("Back", sm.storeAnimator.transform, "Back", sm.OpenPreviousPanel);
 
 			BuildPopUpDialog(canvas);
+			ESportsScene.Build(sm, canvas);
 		}
 
 		static void BuildPopUpDialog(Transform canvas)
