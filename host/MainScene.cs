@@ -49,6 +49,7 @@ namespace Host
 			gm.AddComponent<eTournamentManager>();
 			var energy = gm.AddComponent<EnergyResourceManager>();
 			gm.AddComponent<TrainingManager>();
+			gm.AddComponent<AlvaTecProfileManager>();
 			var sm = gm.AddComponent<ScreenManager>();
 
 			var events = Make("EventSystem");
@@ -96,6 +97,7 @@ namespace Host
 			MatchOverScene.Build(sm, canvas);
 			BuildPopUpDialog(canvas);
 			TrainingScene.Build(canvas);
+			ESportsScene.Build(sm, canvas);
 			SettingsScene.Build(gm.GetComponent<GameManager>(), canvas, start);
 		}
 
