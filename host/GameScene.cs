@@ -40,19 +40,7 @@ namespace Host
 				Marker(markers[i], Tags.AwayPositions, Away(markerPositions[i]), Quaternion.Euler(0, 180, 0));
 			}
 
-			var ball = Make("Ball");
-			ball.tag = Tags.Ball;
-			ball.transform.position = new Vector3(0, 0.25f, 0);
-			var body = ball.AddComponent<Rigidbody>();
-			body.mass = 2f;
-			body.drag = 0.1f;
-			var sphere = ball.AddComponent<SphereCollider>();
-			sphere.radius = 0.25f;
-			sphere.bounciness = 0.5f;
-			sphere.friction = 0.4f;
-			ball.AddComponent<AudioSource>();
-			ball.AddComponent<PlayBallSound>();
-			controller.Ball = ball.AddComponent<SS_Ball>();
+			controller.Ball = Ball("Ball", null);
 
 			// Home in the order of the team's squad, away in the order of a team file.
 			controller.playersHome = new SS_Player[5];
@@ -63,6 +51,12 @@ namespace Host
 				controller.playersAway[i] = Player("Away" + (i + 1), Tags.AwayTeam, Away(markerPositions[4 - i]), Quaternion.Euler(0, 180, 0));
 
 			Make("Selector").AddComponent<SS_Rotate_Selector>();
+
+			// What an online match makes through Photon: four players each side of the centre.
+			var prefabs = Make("Prefabs", null, false).transform;
+			Resources.Register("Player_Online", Player("Player_Online", Tags.HomeTeam, Vector3.zero, Quaternion.identity, prefabs).gameObject);
+			Resources.Register("Ball_Online", Ball("Ball_Online", prefabs).gameObject);
+			controller.onlinePostionPlayers = new[] { new Vector3(0, 0, 3), new Vector3(-5, 0, 8), new Vector3(5, 0, 8), new Vector3(0, 0, 14) };
 			BuildHud(controller);
 		}
 
@@ -99,9 +93,26 @@ namespace Host
 			marker.transform.rotation = rotation;
 		}
 
-		static SS_Player Player(string name, string tag, Vector3 position, Quaternion rotation)
+		static SS_Ball Ball(string name, Transform parent)
 		{
-			var go = Make(name);
+			var ball = Make(name, parent);
+			ball.tag = Tags.Ball;
+			ball.transform.position = new Vector3(0, 0.25f, 0);
+			var body = ball.AddComponent<Rigidbody>();
+			body.mass = 2f;
+			body.drag = 0.1f;
+			var sphere = ball.AddComponent<SphereCollider>();
+			sphere.radius = 0.25f;
+			sphere.bounciness = 0.5f;
+			sphere.friction = 0.4f;
+			ball.AddComponent<AudioSource>();
+			ball.AddComponent<PlayBallSound>();
+			return ball.AddComponent<SS_Ball>();
+		}
+
+		static SS_Player Player(string name, string tag, Vector3 position, Quaternion rotation, Transform parent = null)
+		{
+			var go = Make(name, parent);
 			go.tag = tag;
 			go.transform.position = position;
 			go.transform.rotation = rotation;

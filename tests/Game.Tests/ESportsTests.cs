@@ -132,6 +132,30 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ABracketMatchCostsNoEnergyPlaysWithTheEqualisedTeamAndShowsYourScore()
+		{
+			using (var server = Server())
+			using (var play = new Play())
+			{
+				SignIn(play);
+				UnityEngine.Random.InitState(3);
+				play.Do("click UseTickets", "wait 1", "click Play", "wait 1", "click Play", "wait 4");
+				var etm = Play.Find<eTournamentManager>("GameManager");
+				var entry = etm.currTournamentEntry;
+				Assert.Equal(5, Play.Find<EnergyResourceManager>("GameManager").energy);
+				var home = Play.Find<GameController>("GameController").playersHome[0];
+				Assert.Equal(new[] { 0f, 0.25f, 0.25f, 0f }, new[] { home.attack, home.defense, home.speedQ, home.staminaQ });
+
+				MatchTests.PlayToFullTime(play);
+				string over = play.Do("wait 30", "show MatchOverPanel");
+				Assert.Contains("Score: \"Your Score: " + string.Format("{0:n0}", entry.CalculateTotalPoints()) + "\"", over);
+				Assert.Equal(1, entry.tournamentStats.gamesPlayed);
+				Assert.False(entry.dirty);
+				Assert.StartsWith("open: ESportsListPanel", play.Do("click Done", "wait 2", "show"));
+			}
+		}
+
+		[Fact]
 		public void AWinMovesOnAndALossEndsTheRunAndEachScoreIsSentUntilTheServerHasIt()
 		{
 			using (var server = Server())

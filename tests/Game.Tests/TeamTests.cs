@@ -99,6 +99,11 @@ namespace Game.Tests
 				Assert.Equal(new[] { "Socks", "Skin", "Default", "Pants", "TShirt1", "TShirt2", "Boots", "Hair" }, colours.ConvertAll(c => c.name));
 				Assert.Equal(Color.red, colours[3].color);
 				Assert.Equal(shirt, colours[4].color);
+
+				play.Do("click Exhibition", "wait 1", "click Play", "wait 4");
+				var kit = Play.Find<GameController>("GameController").playersHome[0].GetComponentInChildren<SkinnedMeshRenderer>().materials;
+				Assert.Equal(Color.red, kit[3].GetColor("_Color"));
+				Assert.Equal(shirt, kit[4].GetColor("_Color"));
 			}
 		}
 
