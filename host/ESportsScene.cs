@@ -18,7 +18,6 @@ namespace Host
 			var templates = Make("ESportsTemplates", canvas, false).transform;
 			BuildList(sm, templates);
 			BuildBracket(sm, templates);
-			if (sm.matchIntroAnimator.GetComponent<MatchIntroController>() == null) BuildMatchIntro(sm);
 			BuildDialogs(canvas);
 		}
 
@@ -120,20 +119,6 @@ namespace Host
 			bracket.listItemTemplate = Label("Opponent", templates).gameObject;
 			MakeButton("Play", panel, "Play", sm.ShowMatchIntro);
 			MakeButton("Back", panel, "Back", sm.ShowETournamentsList);
-		}
-
-		/// <summary>The match intro, until the match's own part of the scene holds it; its Play button (LoadMatchButton) comes with the match.</summary>
-		static void BuildMatchIntro(ScreenManager sm)
-		{
-			var panel = sm.matchIntroAnimator.transform;
-			var intro = panel.gameObject.AddComponent<MatchIntroController>();
-			intro.matchType = Label("MatchType", panel);
-			intro.homeTeamIcon = Make("HomeIcon", panel).AddComponent<Image>();
-			intro.homeTeamName = Label("HomeTeam", panel);
-			intro.awayTeamIcon = Make("AwayIcon", panel).AddComponent<Image>();
-			intro.awayTeamName = Label("AwayTeam", panel);
-			intro.matchRating = Label("Rating", panel);
-			MakeButton("Back", panel, "Back", sm.OpenPreviousPanel);
 		}
 
 		static void BuildDialogs(Transform canvas)
