@@ -97,6 +97,7 @@ namespace Host
 			BuildPopUpDialog(canvas);
 			TrainingScene.Build(canvas);
 			SettingsScene.Build(gm.GetComponent<GameManager>(), canvas, start);
+			CupScene.Build(sm, start);
 		}
 
 		static void BuildMatchIntro(Transform panel, LoadingPanelControl loading, EnergyResourceManager energy)
