@@ -99,6 +99,7 @@ namespace Host
 			TrainingScene.Build(canvas);
 			ESportsScene.Build(sm, canvas);
 			SettingsScene.Build(gm.GetComponent<GameManager>(), canvas, start);
+			CupScene.Build(sm, start);
 		}
 
 		static void BuildMatchIntro(Transform panel, LoadingPanelControl loading, EnergyResourceManager energy)
