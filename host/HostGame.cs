@@ -45,6 +45,7 @@ namespace Host
 					case "pass": Find("Pass").GetComponent<PassControl>().OnPointerClick(null); Engine.Step(); return "";
 					case "shoot": return Shoot(rest);
 					case "key": return Key(rest);
+					case "web": return Web(rest);
 					default: return "unknown command: " + words[0] + "\n";
 				}
 			}
@@ -141,6 +142,17 @@ namespace Host
 			if (!Enum.TryParse(name, out KeyCode key)) return "no such key: " + name + "\n";
 			Input.HoldKey(key, 1);
 			Engine.Step();
+			Engine.Step();
+			return "";
+		}
+
+		/// <summary>The open web view's page sends its uniwebview:// message, as a person finishing the page makes it do.</summary>
+		string Web(string url)
+		{
+			var view = UnityEngine.Object.FindObjectsOfType<UniWebView>().LastOrDefault();
+			if (view == null) return "no web view is open\n";
+			try { view.ReceiveMessage(url); }
+			catch (ArgumentException e) { return e.Message + "\n"; }
 			Engine.Step();
 			return "";
 		}

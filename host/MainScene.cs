@@ -99,6 +99,7 @@ namespace Host
 			TrainingScene.Build(canvas);
 			ESportsScene.Build(sm, canvas);
 			SettingsScene.Build(gm.GetComponent<GameManager>(), canvas, start);
+			StoreScene.Build(sm, canvas);
 		}
 
 		static void BuildMatchIntro(Transform panel, LoadingPanelControl loading, EnergyResourceManager energy)

@@ -141,23 +141,67 @@ public class AlvaTecProfileManager : Singleton<AlvaTecProfileManager>
 		}
 	}
 
+	/// <summary>
+	/// The server keeps the player's Paga link, the token Paga gave for the sign-in's code.
+	/// </summary>
 	public IEnumerator SavePagaAccessToken(string accessToken)
 	{
-		yield break;
+		JSONObject body = new JSONObject(JSONObject.Type.OBJECT);
+		body.AddField("accessToken", accessToken);
+		WWW www = Request("paga/link", body);
+		yield return www;
+
+		Events.instance.Raise(new PagaLinkCompletedEvent { json = Reply(www) });
 	}
 
+	/// <summary>
+	/// The server charges the linked Paga account; the item is the game's to give on success.
+	/// </summary>
 	public IEnumerator MakePurchaseWithPaga(int amount, string productCode, string currency, string refCode)
 	{
-		yield break;
+		JSONObject body = new JSONObject(JSONObject.Type.OBJECT);
+		body.AddField("amount", amount);
+		body.AddField("productCode", productCode);
+		body.AddField("currency", currency);
+		if (refCode != null)
+		{
+			body.AddField("refCode", refCode);
+		}
+		WWW www = Request("paga/pay", body);
+		yield return www;
+
+		Events.instance.Raise(new PayWithPagaCompletedEvent { json = Reply(www) });
 	}
 
+	/// <summary>
+	/// A one-time token that opens Paga's page to fund the linked account.
+	/// </summary>
 	public IEnumerator GetOneTimeToken()
 	{
-		yield break;
+		WWW www = Request("paga/one-time-token", null);
+		yield return www;
+
+		Events.instance.Raise(new PagaOneTimeTokenReceivedEvent { json = Reply(www) });
 	}
 
+	/// <summary>
+	/// The wallet as the server holds it.
+	/// </summary>
 	public IEnumerator UpdateWalletBalance()
 	{
-		yield break;
+		WWW www = Request("wallet", null);
+		yield return www;
+
+		JSONObject response = Reply(www);
+		if (response["status"].str == "success")
+		{
+			UserProfile.SetCredits((int)response["wallet"]["credits"].n);
+			UserProfile.SetTickets((int)response["wallet"]["tickets"].n);
+			UserProfile.SaveData();
+		}
+		else
+		{
+			Debug.LogError("Wallet not updated: " + response["message"].str);
+		}
 	}
 }

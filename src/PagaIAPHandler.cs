@@ -222,7 +222,7 @@ public class PagaIAPHandler : MonoBehaviour {
 				{ "price", linkResponse["amount"].f }
 			});
 
-			if (productId.Contains ("coins")) {
+			if (productId.Contains ("coins") || productId.Contains ("boots")) {
 				Soomla.Store.StoreInventory.GiveItem(productId, 1);
 				Singleton<PopUpDialog>.Instance.ShowDialog ("Success", "Your transaction was successful and you can now use your alvatec coins in the game", "Okay", okayAction);
 			} else if(productId.Contains("credit")){

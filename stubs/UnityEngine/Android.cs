@@ -1,4 +1,5 @@
 // Plain stand-in for the engine's Java bridge on the phone (AndroidJavaObject, AndroidJavaClass): calls do nothing but print what a person would see.
+// Huawei billing behind the activity's purchaseItem takes no payment: it answers unpaid, as the phone does, to the GameManager object's HuaweiPurchaseComplete.
 using System;
 using System.Collections.Generic;
 
@@ -27,6 +28,7 @@ namespace UnityEngine
 				case "runOnUiThread": (args[0] as AndroidJavaRunnable)?.Invoke(); break;
 				case "show": if (text != null) Console.WriteLine("[phone] toast: " + text); break;
 				case "moveTaskToBack": Console.WriteLine("[phone] the game goes to the background"); break;
+				case "purchaseItem": PurchaseUnpaid(Convert.ToString(args[0])); break;
 				case "startActivity":
 					var intent = args[0] as AndroidJavaObject;
 					if (intent == null) break;
@@ -56,6 +58,17 @@ namespace UnityEngine
 		}
 
 		public T GetStatic<T>(string fieldName) { return Result<T>(fieldName); }
+
+		/// <summary>Huawei billing: nothing is paid; on the next frame the answer comes back with a status other than "0".</summary>
+		static void PurchaseUnpaid(string skuJson)
+		{
+			string productId = new JSONObject(skuJson)["productId"].str;
+			Console.WriteLine("[phone] Huawei billing: " + productId + " was not paid");
+			var answer = new JSONObject(JSONObject.Type.OBJECT);
+			answer.AddField("status", "1");
+			answer.AddField("productId", productId);
+			Engine.beforeFrame.Add(() => GameObject.Find("GameManager")?.SendMessage("HuaweiPurchaseComplete", answer.print(false)));
+		}
 
 		static string Text(object value) { return value is AndroidJavaObject o ? o.text : Convert.ToString(value); }
 
