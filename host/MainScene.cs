@@ -100,6 +100,7 @@ namespace Host
 			ESportsScene.Build(sm, canvas);
 			SettingsScene.Build(gm.GetComponent<GameManager>(), canvas, start);
 			CupScene.Build(sm, start);
+			StoreScene.Build(sm, canvas);
 		}
 
 		static void BuildMatchIntro(Transform panel, LoadingPanelControl loading, EnergyResourceManager energy)
