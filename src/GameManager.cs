@@ -74,6 +74,13 @@ public class GameManager : MonoBehaviour
 		{
 			storeEventHandler = new LandaTroEventHandler();
 		}
+	}
+
+	/// <summary>
+	/// The store starts once the scene's objects are awake, so those listening for it hear it.
+	/// </summary>
+	void Start()
+	{
 		SoomlaStore.Initialize(new LandaTroAssets());
 	}
 

@@ -184,6 +184,8 @@ namespace Game.Tests
 					Assert.Contains("Bar: \"|\" x5", play.Do("click PopUpDialog/Button1", "show Wallet"));
 					Assert.Contains("unlocked pro features", Pay(play, "GoPro", "PopUpDialog/Button1"));
 					Assert.Equal(1, StoreInventory.GetItemBalance("go_pro"));
+					play.game.Restart();
+					Assert.DoesNotContain("GoPro", play.Do("wait 1", "show StartPanel"));
 				}
 			}
 		}
