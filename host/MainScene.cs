@@ -92,6 +92,7 @@ namespace Host
 			Make("ScreenShot", canvas).AddComponent<Image>().tag = Tags.ScreenShot;
 			MakeButton("Team", start, "Team", sm.ShowTeamPlayerPanel);
 			TeamScene.Build(sm);
+			LeagueScene.Build(sm, canvas);
 
 			MatchOverScene.Build(sm, canvas);
 			BuildPopUpDialog(canvas);

@@ -28,8 +28,8 @@ public class LeagueRow : MonoBehaviour
     #region Custom Functions
 
     /// <summary>
-    /// A zero count leaves that field unchanged, so a reused row keeps the text from before; a goal
-    /// difference of zero or less is never written here.
+    /// A zero count leaves that field unchanged, so a reused row keeps the text from before; so does
+    /// a goal difference of zero.
     /// </summary>
     public void populateRow(int row, LeagueStat leagueStat)
     {
@@ -48,7 +48,7 @@ public class LeagueRow : MonoBehaviour
         if (leagueStat.draws > 0)
             draw.text = "" + leagueStat.draws;
 
-        if (leagueStat.goalDifference > 0)
+        if (leagueStat.goalDifference != 0)
             goalDifference.text = "" + leagueStat.goalDifference;
 
         if (leagueStat.totalPoints > 0)
