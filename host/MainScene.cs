@@ -99,6 +99,7 @@ namespace Host
 			TrainingScene.Build(canvas);
 			ESportsScene.Build(sm, canvas);
 			SettingsScene.Build(gm.GetComponent<GameManager>(), canvas, start);
+			LeaderboardScene.Build(sm);
 		}
 
 		static void BuildMatchIntro(Transform panel, LoadingPanelControl loading, EnergyResourceManager energy)

@@ -85,9 +85,46 @@ public class AlvaTecProfileManager : Singleton<AlvaTecProfileManager>
 		}
 	}
 
+	/// <summary>
+	/// One page of a league's board over a time window; only a reply with its rows is raised.
+	/// </summary>
 	public IEnumerator FetchLeaderboard(int offset, int limit, string startTime, string endTime, string leaderboardId, string range)
 	{
-		yield break;
+		WWW www = Request("leaderboards?leaderboardId=" + Uri.EscapeDataString(leaderboardId) + "&start=" + Uri.EscapeDataString(startTime) + "&end=" + Uri.EscapeDataString(endTime) + "&offset=" + offset + "&limit=" + limit, null);
+		yield return www;
+
+		JSONObject response = Reply(www);
+		if (response["status"].str == "success")
+		{
+			Events.instance.Raise(new LBUpdateReceivedEvent { leaderboardId = leaderboardId, range = range, offset = offset, limit = limit, response = response });
+		}
+		else
+		{
+			Debug.LogError("Leaderboard not received: " + response["message"].str);
+		}
+	}
+
+	/// <summary>
+	/// The player's league score to that league's board; once the server has it, the boards shown
+	/// are fetched again.
+	/// </summary>
+	public IEnumerator SubmitLeagueScore(string leaderboardId, int score)
+	{
+		JSONObject body = new JSONObject(JSONObject.Type.OBJECT);
+		body.AddField("leaderboardId", leaderboardId);
+		body.AddField("score", score);
+		WWW www = Request("leaderboards/submit", body);
+		yield return www;
+
+		JSONObject response = Reply(www);
+		if (response["status"].str == "success")
+		{
+			LeaderboardController.isDirty = true;
+		}
+		else
+		{
+			Debug.LogError("League score not accepted: " + response["message"].str);
+		}
 	}
 
 	public IEnumerator TournamentLeaderboard(DateTime date, string tournamentId)

@@ -59,6 +59,10 @@ public class LeaderboardController : MonoBehaviour
 			timeRangeToggles [timeRangeIndex].blockRequest = false;
 		}
 
+		if (isDirty) {
+			cache.Clear ();
+			isDirty = false;
+		}
 		offset = 0;
 		// Every enable restarts at the first page of ten rows.
 		RequestLeaderboard (leaderboardToggles[lbIndex].leaderboardId, timeRangeToggles[timeRangeIndex].range, 0, 10);

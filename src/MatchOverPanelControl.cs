@@ -355,6 +355,7 @@ public class MatchOverPanelControl : MonoBehaviour
             StartCoroutine(DoTypeWriterEffect(subText, "Week " + lm.leagues[leagueIndex - 1].weekCount +
             " match completed!!!, Let's go see how you're doing on the league tables...", 5f, 0.05f));
             lm.SaveMatchResults(gameController.score_home, gameController.score_away, gameController.playerIsHome);
+            StartCoroutine(Singleton<AlvaTecProfileManager>.Instance.SubmitLeagueScore(lbc.leaderboardToggles[leagueIndex - 1].leaderboardId, lm.CalculateLeagueScore()));
         }
         catch (System.Exception ex)
         {

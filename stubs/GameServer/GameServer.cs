@@ -37,6 +37,7 @@ public partial class GameServer : IDisposable
 		Url = url;
 		AddAccountRoutes();
 		AddTournamentRoutes();
+		AddLeaderboardRoutes();
 	}
 
 	/// <summary>Starts listening on 127.0.0.1 at the port given, or at a free one when it is 0.</summary>

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's WWW (not the engine itself): the request is made over HTTP when
-// the object is made, and a coroutine that yields it goes on once it is done.
+// the object is made, and a coroutine that yields it goes on once it is done, in the next frame at
+// the soonest, as a download never ends in the frame it starts.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -14,7 +15,8 @@ namespace UnityEngine
 		public string text { get; private set; }
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
-		public override bool keepWaiting { get { return false; } }
+		readonly int madeAt = Engine.frameCount;
+		public override bool keepWaiting { get { return Engine.frameCount == madeAt; } }
 
 		public WWW(string url) : this(url, null, null) { }
 

@@ -1,0 +1,128 @@
+using System;
+using Facebook.Unity;
+using Soomla.Store;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>The global leaderboards (Pro), each test against its own server stand-in started in-process.</summary>
+	public class LeaderboardTests
+	{
+		static GameServer Server()
+		{
+			var server = GameServer.Start();
+			Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
+			typeof(AccessToken).GetProperty("CurrentAccessToken").SetValue(null, null);
+			return server;
+		}
+
+		static void GoPro()
+		{
+			SoomlaStore.Initialize(new LandaTroAssets());
+			StoreInventory.GiveItem("go_pro", 1);
+		}
+
+		/// <summary>Pro, then the button's sign-in as the Facebook user given, then the board.</summary>
+		static string OpenBoard(Play play, string facebookId = null, string name = null)
+		{
+			GoPro();
+			Environment.SetEnvironmentVariable("FB_USER_ID", facebookId);
+			Environment.SetEnvironmentVariable("FB_USER_NAME", name);
+			play.Do("click Leaderboards", "wait 1");
+			Environment.SetEnvironmentVariable("FB_USER_ID", null);
+			Environment.SetEnvironmentVariable("FB_USER_NAME", null);
+			return play.Do("click Leaderboards", "wait 1", "show");
+		}
+
+		[Fact]
+		public void WithoutProTheButtonOffersGoProWithProItSignsInFirstThenOpensOnTheTeamsLeague()
+		{
+			using (var server = Server())
+			using (var play = new Play())
+			{
+				Assert.Contains("Title: \"Go Pro!!!\"", play.Do("click Leaderboards", "show PopUpDialog"));
+				Assert.StartsWith("open: StartPanel\n", play.Do("click PopUpDialog/Button1", "wait 1", "show"));
+
+				GoPro();
+				Singleton<MyTeam>.Instance.currentLeague = 2;
+				Assert.StartsWith("open: StartPanel\n", play.Do("click Leaderboards", "wait 1", "show"));
+				Assert.Equal("Local Player", UserProfile.GetUserName());
+				string board = play.Do("click Leaderboards", "wait 1", "show");
+				Assert.StartsWith("open: LeaderboardPanel\n", board);
+				Assert.Contains("State: [x] State", board);
+				Assert.Contains("Daily: [x] Daily", board);
+				Assert.Contains("Rank: \"1\"\n      Name: \"Chidi Eze\"\n      Score: \"24\"", board);
+			}
+		}
+
+		[Fact]
+		public void TheBoardShowsRowsAndRankTheTogglesFetchTheirBoardAndThePagesTurn()
+		{
+			using (var server = Server())
+			using (var play = new Play())
+			{
+				string board = OpenBoard(play, "ada", "Ada Obi");
+				Assert.Contains("YourRank: \"3rd\"", board);
+				Assert.Contains("Rank: \"1\"\n      Name: \"Ngozi Okafor\"\n      Score: \"42\"", board);
+				Assert.Contains("Rank: \"10\"\n      Name: \"Zainab Bala\"", board);
+				string next = play.Do("click Next", "wait 1", "show Rows");
+				Assert.Contains("Rank: \"1\"\n    Name: \"Chidi Eze\"\n    Score: \"6\"\n    Rank: \"2\"\n    Name: \"Obinna Kalu\"", next);
+				if (DateTime.Today.DayOfWeek != DayOfWeek.Monday && DateTime.Today.Day != 1) Assert.DoesNotContain("Rank: \"3\"", next);
+				Assert.Equal(next, play.Do("click Next", "wait 1", "show Rows"));
+				Assert.Contains("Name: \"Ngozi Okafor\"", play.Do("click Prev", "wait 1", "show Rows"));
+
+				Assert.Contains("Name: \"Bisi Cole\"", play.Do("click Weekly", "click Next", "wait 1", "show Rows"));
+				Assert.Contains("Name: \"Musa Danjuma\"", play.Do("click Monthly", "click Next", "wait 1", "show Rows"));
+				board = play.Do("click LeaderboardPanel/State", "wait 1", "show LeaderboardPanel");
+				Assert.Contains("YourRank: \"2nd\"", board);
+				Assert.Contains("Rank: \"2\"\n      Name: \"Ada Obi\"\n      Score: \"17\"", board);
+			}
+		}
+
+		[Fact]
+		public void ALeagueMatchPlayedPutsTheLeagueScoreOnThatLeaguesBoard()
+		{
+			using (var server = Server())
+			using (var play = new Play())
+			{
+				Singleton<MyTeam>.Instance.currentLeague = 2;
+				Assert.Contains("YourRank: \"0th\"", OpenBoard(play));
+				play.Do("click LeaderboardPanel/Back", "wait 1");
+
+				var lm = Play.Find<LeagueManager>("GameManager");
+				PlayerPrefs.SetString("KindCompetition", "League");
+				PlayerPrefs.SetInt("NowPlayingLeague", 2);
+				PlayerPrefs.SetString("AI", lm.leagues[1].roundRobinRow2[0]);
+				UnityEngine.Random.InitState(5);
+				play.Do("send GameManager ShowMatchIntro", "wait 1", "click MatchIntroPanel/Play", "wait 4");
+				MatchTests.PlayToFullTime(play);
+				var controller = Play.Find<GameController>("GameController");
+				int scored = controller.score_home, conceded = controller.score_away;
+				play.Do("wait 30", "click Done", "wait 2", "send GameManager ShowMainMenu", "wait 1");
+
+				int score = (scored > conceded ? 3 : scored == conceded ? 2 : 0) + scored - conceded;
+				string board = play.Do("click Leaderboards", "wait 1", "show LeaderboardPanel");
+				Assert.Contains("Name: \"Local Player\"\n      Score: \"" + score + "\"", board);
+				Assert.DoesNotContain("YourRank: \"0th\"", board);
+			}
+		}
+
+		[Fact]
+		public void WithoutTheServerTheBoardStaysEmptyAndTheNextOpeningFetchesItAgain()
+		{
+			using (var play = new Play())
+			{
+				var server = Server();
+				GoPro();
+				play.Do("click Leaderboards", "wait 1");
+				server.Stop();
+				string board = play.Do("click Leaderboards", "wait 1", "show LeaderboardPanel");
+				Assert.Contains("YourRank: \"\"", board);
+				Assert.DoesNotContain("Name:", board);
+				using (GameServer.Start(new Uri(server.Url).Port))
+					Assert.Contains("Name: \"Ngozi Okafor\"", play.Do("click LeaderboardPanel/Back", "wait 1", "click Leaderboards", "wait 1", "show LeaderboardPanel"));
+			}
+		}
+	}
+}
