@@ -102,6 +102,7 @@ namespace Host
 			SettingsScene.Build(gm.GetComponent<GameManager>(), canvas, start);
 			CupScene.Build(sm, start);
 			StoreScene.Build(sm, canvas);
+			LeaderboardScene.Build(sm);
 		}
 
 		static void BuildMatchIntro(Transform panel, LoadingPanelControl loading, EnergyResourceManager energy)

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's WWW (not the engine itself): the request is made over HTTP when
-// the object is made, and a coroutine that yields it goes on once it is done. Paga's host is reached
-// where PAGA_HOST_URL says it is served (by default the game's server stand-in, GAME_SERVER_URL).
+// the object is made, and a coroutine that yields it goes on once it is done, in the next frame at
+// the soonest, as a download never ends in the frame it starts. Paga's host is reached where
+// PAGA_HOST_URL says it is served (by default the game's server stand-in, GAME_SERVER_URL).
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -15,7 +16,8 @@ namespace UnityEngine
 		public string text { get; private set; }
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
-		public override bool keepWaiting { get { return false; } }
+		readonly int madeAt = Engine.frameCount;
+		public override bool keepWaiting { get { return Engine.frameCount == madeAt; } }
 
 		/// <summary>Paga's host as the game names it.</summary>
 		const string pagaHost = "https://www.mypaga.com/";
