@@ -59,9 +59,8 @@ public class LoadingPanelControl : MonoBehaviour {
 		gameController.initGame ();
 		if (gameType == "League" || gameType == "Tournament") {
 			int nowPlayingLeague = PlayerPrefs.GetInt("NowPlayingLeague", 1);
-			// Return fixtures load the teams with the sides swapped; this reads the tournament
-			// even for a league match.
-			if (lm.leagues [nowPlayingLeague - 1].isFirstRoundOfMatchesOver () || tm.tournament.isFirstRoundOfMatchesOver ()) {
+			// Return fixtures load the teams with the sides swapped, as the match intro shows them.
+			if ((gameType == "League" && lm.leagues [nowPlayingLeague - 1].isFirstRoundOfMatchesOver ()) || (gameType == "Tournament" && tm.tournament.isFirstRoundOfMatchesOver ())) {
 				gameController.LoadTeams (PlayerPrefs.GetString ("AI"), false);
 			} else {
 				gameController.LoadTeams (PlayerPrefs.GetString ("AI"), true);

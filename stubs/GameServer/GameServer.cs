@@ -1,7 +1,9 @@
 // Plain stand-in for the game's server: a small HTTP server on 127.0.0.1 that answers the game's
 // requests with JSON and holds everything in memory (nothing is kept when it stops). Each part of
 // the game's server is a file of this partial class that adds its routes: Accounts.cs (sign-in,
-// wallet) and Tournaments.cs (the online tournaments, their entries, scores and daily rankings).
+// wallet), Tournaments.cs (the online tournaments, their entries, scores and daily rankings),
+// Leaderboards.cs (each league's board) and Payments.cs (the Paga link and payments, which never
+// take a payment).
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;

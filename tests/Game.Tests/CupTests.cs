@@ -87,5 +87,29 @@ namespace Game.Tests
 				Assert.False(Play.Find<GameController>("GameController").playerIsHome);
 			}
 		}
+
+		[Fact]
+		public void EachMatchLoadsOnTheSideItsIntroShowsWhateverTheOtherCompetitionsRound()
+		{
+			using (var play = new Play())
+			{
+				var lm = Play.Find<LeagueManager>("GameManager");
+				play.Do("click League", "wait 1", "click Local", "wait 1");
+				for (int week = 0; week < 5; week++) lm.SaveMatchResults(1, 0, true);
+				Assert.True(lm.leagues[0].isFirstRoundOfMatchesOver());
+				play.Do("send GameManager BackToMainMenu false", "wait 1", "click Cup", "wait 1", "click TournamentPanel/Play", "wait 1", "click MatchIntroPanel/Play", "wait 3.5");
+				Assert.True(Play.Find<GameController>("GameController").playerIsHome);
+			}
+			using (var play = new Play())
+			{
+				play.Do("click Cup", "wait 1");
+				for (int i = 0; i < 3; i++) Cup.MoveToNextContender(2, 0);
+				Assert.True(Cup.tournament.isFirstRoundOfMatchesOver());
+				string intro = play.Do("send GameManager BackToMainMenu false", "wait 1", "click League", "wait 1", "click Local", "wait 1", "click LeaguePanel/Play", "wait 1", "show MatchIntroPanel");
+				Assert.Contains("HomeTeam: \"Home Team\"", intro);
+				play.Do("click MatchIntroPanel/Play", "wait 3.5");
+				Assert.True(Play.Find<GameController>("GameController").playerIsHome);
+			}
+		}
 	}
 }
