@@ -51,7 +51,7 @@ namespace Host
 			tabs.panel2 = (RectTransform)stats.transform;
 			tabs.tab1 = MakeButton("FixturesTab", panel, "Fixtures", () => { tabs.ShowPanel1(); fixtures.LoadPanel(); }).gameObject.AddComponent<Image>();
 			tabs.tab2 = MakeButton("TableTab", panel, "Table", () => { tabs.ShowPanel2(); stats.LoadPanel(); }).gameObject.AddComponent<Image>();
-			MakeButton("Play", panel, "Play", sm.ShowMatchIntro);
+			MakeButton("Play", panel, "Play", sm.ShowMatchIntro).gameObject.AddComponent<DisableOnLeagueOver>();
 			MakeButton("Back", panel, "Back", sm.ShowLeagueSelectPanel);
 
 			BuildUnlockDialog(canvas);
