@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using Facebook.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -11,23 +9,10 @@ namespace Game.Tests
 	/// <summary>The online tournaments, each test against its own server stand-in started in-process.</summary>
 	public class ESportsTests
 	{
-		/// <summary>A fresh server, the game pointed at it, and a phone signed out of Facebook.</summary>
-		static GameServer Server()
-		{
-			var server = GameServer.Start();
-			Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
-			typeof(AccessToken).GetProperty("CurrentAccessToken").SetValue(null, null);
-			return server;
-		}
-
 		/// <summary>Signs in through the sign-in dialog as the Facebook user given (by default a new player, 3 tickets), then opens the list.</summary>
 		static string SignIn(Play play, string facebookId = null, string name = null)
 		{
-			Environment.SetEnvironmentVariable("FB_USER_ID", facebookId);
-			Environment.SetEnvironmentVariable("FB_USER_NAME", name);
-			play.Do("click ESports", "click Login", "wait 1");
-			Environment.SetEnvironmentVariable("FB_USER_ID", null);
-			Environment.SetEnvironmentVariable("FB_USER_NAME", null);
+			play.SignIn(facebookId, name);
 			return play.Do("click ESports", "wait 1", "show");
 		}
 
@@ -46,22 +31,10 @@ namespace Game.Tests
 			else etm.EndTournament();
 		}
 
-		/// <summary>What the commands print: the phone's sheets on standard output, the game's log on standard error.</summary>
-		static string Printed(Play play, params string[] commands)
-		{
-			var printed = new StringWriter();
-			TextWriter stdout = Console.Out, stderr = Console.Error;
-			Console.SetOut(printed);
-			Console.SetError(printed);
-			try { play.Do(commands); }
-			finally { Console.SetOut(stdout); Console.SetError(stderr); }
-			return printed.ToString();
-		}
-
 		[Fact]
 		public void ESportsAsksToSignInAndSigningInFillsTheProfileAndTheWallet()
 		{
-			using (var server = Server())
+			using (var server = Play.Server())
 			using (var play = new Play())
 			{
 				Assert.StartsWith("open: StartPanel, FBLoginDialog\n", play.Do("click ESports", "wait 1", "show"));
@@ -80,7 +53,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheListShowsPrizesFeesWindowsAndCountdownsOrTheServersAbsence()
 		{
-			using (var server = Server())
+			using (var server = Play.Server())
 			using (var play = new Play())
 			{
 				string list = SignIn(play);
@@ -101,7 +74,7 @@ namespace Game.Tests
 		[Fact]
 		public void JoiningPaysTheFeeOnTheServerAndOpensTheBracketAndTooLittleIsRefused()
 		{
-			using (var server = Server())
+			using (var server = Play.Server())
 			{
 				using (var play = new Play())
 				{
@@ -134,7 +107,7 @@ namespace Game.Tests
 		[Fact]
 		public void ABracketMatchCostsNoEnergyPlaysWithTheEqualisedTeamAndShowsYourScore()
 		{
-			using (var server = Server())
+			using (var server = Play.Server())
 			using (var play = new Play())
 			{
 				SignIn(play);
@@ -158,7 +131,7 @@ namespace Game.Tests
 		[Fact]
 		public void AWinMovesOnAndALossEndsTheRunAndEachScoreIsSentUntilTheServerHasIt()
 		{
-			using (var server = Server())
+			using (var server = Play.Server())
 			using (var play = new Play())
 			{
 				SignIn(play);
@@ -185,7 +158,7 @@ namespace Game.Tests
 				Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
 				play.game.Restart();
 				Assert.True(Play.Find<eTournamentManager>("GameManager").entries.Single().dirty);
-				Assert.DoesNotContain("exception", Printed(play, "click ESports", "wait 1"));
+				Assert.DoesNotContain("exception", play.Printed("click ESports", "wait 1"));
 				string list = play.Do("show TournamentsPage");
 				Assert.Empty(Play.Find<eTournamentManager>("GameManager").entries);
 				Assert.Contains("Name: \"Daily Street Cup\"", list);
@@ -196,7 +169,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheRankingShowsTheDaysRowsWithThePlayersOwnHighlightedAndMovesByDay()
 		{
-			using (var server = Server())
+			using (var server = Play.Server())
 			using (var play = new Play())
 			{
 				SignIn(play);
@@ -218,12 +191,12 @@ namespace Game.Tests
 		[Fact]
 		public void InvitingFriendsSharesTheReferralCode()
 		{
-			using (var server = Server())
+			using (var server = Play.Server())
 			using (var play = new Play())
 			{
 				SignIn(play);
 				Assert.NotEqual("", UserProfile.GetRefCode());
-				string shared = Printed(play, "click FreeTickets", "click PopUpDialog/Button1");
+				string shared = play.Printed("click FreeTickets", "click PopUpDialog/Button1");
 				Assert.Matches("share sheet .*\n.*referral code \\( " + UserProfile.GetRefCode() + " \\)", shared);
 			}
 		}

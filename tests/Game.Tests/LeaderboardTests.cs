@@ -1,6 +1,4 @@
 using System;
-using Facebook.Unity;
-using Soomla.Store;
 using UnityEngine;
 using Xunit;
 
@@ -9,24 +7,10 @@ namespace Game.Tests
 	/// <summary>The global leaderboards (Pro), each test against its own server stand-in started in-process.</summary>
 	public class LeaderboardTests
 	{
-		static GameServer Server()
-		{
-			var server = GameServer.Start();
-			Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
-			typeof(AccessToken).GetProperty("CurrentAccessToken").SetValue(null, null);
-			return server;
-		}
-
-		static void GoPro()
-		{
-			SoomlaStore.Initialize(new LandaTroAssets());
-			StoreInventory.GiveItem("go_pro", 1);
-		}
-
 		/// <summary>Pro, then the button's sign-in as the Facebook user given, then the board.</summary>
 		static string OpenBoard(Play play, string facebookId = null, string name = null)
 		{
-			GoPro();
+			Play.GoPro();
 			Environment.SetEnvironmentVariable("FB_USER_ID", facebookId);
 			Environment.SetEnvironmentVariable("FB_USER_NAME", name);
 			play.Do("click Leaderboards", "wait 1");
@@ -38,13 +22,13 @@ namespace Game.Tests
 		[Fact]
 		public void WithoutProTheButtonOffersGoProWithProItSignsInFirstThenOpensOnTheTeamsLeague()
 		{
-			using (var server = Server())
+			using (var server = Play.Server())
 			using (var play = new Play())
 			{
 				Assert.Contains("Title: \"Go Pro!!!\"", play.Do("click Leaderboards", "show PopUpDialog"));
 				Assert.StartsWith("open: StartPanel\n", play.Do("click PopUpDialog/Button1", "wait 1", "show"));
 
-				GoPro();
+				Play.GoPro();
 				Singleton<MyTeam>.Instance.currentLeague = 2;
 				Assert.StartsWith("open: StartPanel\n", play.Do("click Leaderboards", "wait 1", "show"));
 				Assert.Equal("Local Player", UserProfile.GetUserName());
@@ -59,7 +43,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheBoardShowsRowsAndRankTheTogglesFetchTheirBoardAndThePagesTurn()
 		{
-			using (var server = Server())
+			using (var server = Play.Server())
 			using (var play = new Play())
 			{
 				string board = OpenBoard(play, "ada", "Ada Obi");
@@ -83,7 +67,7 @@ namespace Game.Tests
 		[Fact]
 		public void ALeagueMatchPlayedPutsTheLeagueScoreOnThatLeaguesBoard()
 		{
-			using (var server = Server())
+			using (var server = Play.Server())
 			using (var play = new Play())
 			{
 				Singleton<MyTeam>.Instance.currentLeague = 2;
@@ -113,8 +97,8 @@ namespace Game.Tests
 		{
 			using (var play = new Play())
 			{
-				var server = Server();
-				GoPro();
+				var server = Play.Server();
+				Play.GoPro();
 				play.Do("click Leaderboards", "wait 1");
 				server.Stop();
 				string board = play.Do("click Leaderboards", "wait 1", "show LeaderboardPanel");

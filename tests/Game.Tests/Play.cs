@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using Facebook.Unity;
 using Host;
+using Soomla.Store;
 using UnityEngine;
 using Xunit;
 
@@ -17,6 +19,8 @@ namespace Game.Tests
 		public Play()
 		{
 			Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
+			// A fresh start of the phone: nobody is signed in with Facebook.
+			typeof(AccessToken).GetProperty("CurrentAccessToken").SetValue(null, null);
 			Engine.Shutdown();
 			game.Start();
 		}
@@ -29,6 +33,44 @@ namespace Game.Tests
 		}
 
 		public static T Find<T>(string name) { return HostGame.Find(name).GetComponent<T>(); }
+
+		/// <summary>A game server stand-in started in-process; the game and Paga's host point at it.</summary>
+		public static GameServer Server()
+		{
+			var server = GameServer.Start();
+			Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
+			Environment.SetEnvironmentVariable("PAGA_HOST_URL", server.Url);
+			return server;
+		}
+
+		/// <summary>Signs in through the sign-in dialog as the Facebook user given (by default a new player).</summary>
+		public void SignIn(string facebookId = null, string name = null)
+		{
+			Environment.SetEnvironmentVariable("FB_USER_ID", facebookId);
+			Environment.SetEnvironmentVariable("FB_USER_NAME", name);
+			Do("click ESports", "click Login", "wait 1");
+			Environment.SetEnvironmentVariable("FB_USER_ID", null);
+			Environment.SetEnvironmentVariable("FB_USER_NAME", null);
+		}
+
+		/// <summary>Pro, which only a paid purchase gives: the test's own call.</summary>
+		public static void GoPro()
+		{
+			SoomlaStore.Initialize(new LandaTroAssets());
+			StoreInventory.GiveItem("go_pro", 1);
+		}
+
+		/// <summary>What the commands print: the phone and the web view on standard output, the game's log on standard error.</summary>
+		public string Printed(params string[] commands)
+		{
+			var printed = new StringWriter();
+			TextWriter stdout = Console.Out, stderr = Console.Error;
+			Console.SetOut(printed);
+			Console.SetError(printed);
+			try { Do(commands); }
+			finally { Console.SetOut(stdout); Console.SetError(stderr); }
+			return printed.ToString();
+		}
 
 		public void Dispose()
 		{

@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using Facebook.Unity;
 using Soomla.Store;
 using Xunit;
 
@@ -9,34 +6,6 @@ namespace Game.Tests
 	/// <summary>The store and its payments through Paga, each test against its own server stand-in (which serves Paga's host too).</summary>
 	public class StoreTests
 	{
-		static GameServer Server()
-		{
-			var server = GameServer.Start();
-			Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
-			Environment.SetEnvironmentVariable("PAGA_HOST_URL", server.Url);
-			return server;
-		}
-
-		/// <summary>Signs in through the sign-in dialog as the Facebook user given, by default a new player.</summary>
-		static void SignIn(Play play, string facebookId = null)
-		{
-			typeof(AccessToken).GetProperty("CurrentAccessToken").SetValue(null, null);
-			Environment.SetEnvironmentVariable("FB_USER_ID", facebookId);
-			play.Do("click ESports", "click Login", "wait 1");
-			Environment.SetEnvironmentVariable("FB_USER_ID", null);
-		}
-
-		/// <summary>What the commands print on standard output, where the web view says what it loads.</summary>
-		static string Printed(Play play, params string[] commands)
-		{
-			var printed = new StringWriter();
-			TextWriter stdout = Console.Out;
-			Console.SetOut(printed);
-			try { play.Do(commands); }
-			finally { Console.SetOut(stdout); }
-			return printed.ToString();
-		}
-
 		/// <summary>From the store's first item: "Yes" to setting up Paga, the sign-in page's code, the token exchange; the answer's dialog.</summary>
 		static string Link(Play play)
 		{
@@ -71,16 +40,16 @@ namespace Game.Tests
 		[Fact]
 		public void BuyingWithNoPagaLinkAsksToSetOneUpAndTheWebViewsSignInLinksItForASignedInPlayer()
 		{
-			using (var server = Server())
+			using (var server = Play.Server())
 			using (var play = new Play())
 			{
 				Assert.Contains("Title: \"Set up Paga Account\"", play.Do("click Store", "click coins_50/Buy", "show PopUpDialog"));
-				Assert.Contains("[web view] loading https://www.mypaga.com/paga-webservices/oauth2/authorization?client_id=", Printed(play, "click PopUpDialog/Button1", "wait 1"));
+				Assert.Contains("[web view] loading https://www.mypaga.com/paga-webservices/oauth2/authorization?client_id=", play.Printed("click PopUpDialog/Button1", "wait 1"));
 				Assert.Contains("Message: \"Please sign in with Facebook to link your Paga account\"", play.Do("web uniwebview://auth?code=c0de", "wait 1", "show PopUpDialog"));
 				Assert.False(UserProfile.HasPagaToken());
 
 				play.Do("click PopUpDialog/Button1", "click StorePanel/Back", "wait 1");
-				SignIn(play);
+				play.SignIn();
 				Assert.Contains("Your Paga Account has successfully been linked", Link(play));
 				play.game.Restart();
 				Assert.True(UserProfile.HasPagaToken());
@@ -90,10 +59,10 @@ namespace Game.Tests
 		[Fact]
 		public void TheFirstPaymentAsksForAReferralCodeRefusingAnEmptyOne()
 		{
-			using (var server = Server())
+			using (var server = Play.Server())
 			using (var play = new Play())
 			{
-				SignIn(play);
+				play.SignIn();
 				Link(play);
 				Assert.Contains("Title: \"First Time?\"", play.Do("click coins_50/Buy", "show RefCodePopUpDialog"));
 				string refused = play.Do("click RefCodePopUpDialog/Ok", "show");
@@ -106,25 +75,25 @@ namespace Game.Tests
 		[Fact]
 		public void AnUnpaidPaymentGivesNothingAndOffersToFundTheAccountOnPagasPage()
 		{
-			using (var server = Server())
+			using (var server = Play.Server())
 			using (var play = new Play())
 			{
-				SignIn(play);
+				play.SignIn();
 				Link(play);
 				Assert.Contains("Title: \"Insufficient Balance\"", Pay(play, "coins_50/Buy"));
 				Assert.Contains("Coins: \"0\"", play.Do("show Wallet"));
 				Assert.Matches("\\[web view\\] loading https://www.mypaga.com/paga-webservices/oauth2/ots/fundAccount\\?referenceNumber=.{6}&oneTimeToken=ott-",
-					Printed(play, "click PopUpDialog/Button1", "wait 1"));
+					play.Printed("click PopUpDialog/Button1", "wait 1"));
 			}
 		}
 
 		[Fact]
 		public void EnergyAndGoProGoTheSameWayAndGiveNothingUnpaid()
 		{
-			using (var server = Server())
+			using (var server = Play.Server())
 			using (var play = new Play())
 			{
-				SignIn(play);
+				play.SignIn();
 				Link(play);
 				var energy = Play.Find<EnergyResourceManager>("GameManager");
 				energy.ReduceEnergy(3);
@@ -142,30 +111,30 @@ namespace Game.Tests
 		[Fact]
 		public void APaymentWithALinkTheServerDoesNotHoldAsksToRelink()
 		{
-			using (var server = Server())
+			using (var server = Play.Server())
 			using (var play = new Play())
 			{
-				SignIn(play);
+				play.SignIn();
 				Assert.Contains("Title: \"App authorization failed\"", Pay(play, "BuyEnergy", "BuyEnergyPopUpDialog/Buy"));
-				Assert.Contains("oauth2/authorization?", Printed(play, "click PopUpDialog/Button1", "wait 1"));
+				Assert.Contains("oauth2/authorization?", play.Printed("click PopUpDialog/Button1", "wait 1"));
 			}
 		}
 
 		[Fact]
 		public void OnlyAPaidAnswerGivesCoinsBootsCreditsWithTheReferralsTicketsEnergyAndGoPro()
 		{
-			using (var server = Server())
+			using (var server = Play.Server())
 			{
 				string adaCode;
 				using (var ada = new Play())
 				{
-					SignIn(ada, "ada");
+					ada.SignIn("ada");
 					adaCode = UserProfile.GetRefCode();
 				}
 				server.PaymentsAnswerPaid = true;
 				using (var play = new Play())
 				{
-					SignIn(play);
+					play.SignIn();
 					Link(play);
 					Assert.Contains("Title: \"Success\"", Pay(play, "coins_50/Buy"));
 					play.Do("click PopUpDialog/Button1");

@@ -1,5 +1,4 @@
 using System.Text.RegularExpressions;
-using Soomla.Store;
 using UnityEngine;
 using Xunit;
 
@@ -7,12 +6,6 @@ namespace Game.Tests
 {
 	public class TeamTests
 	{
-		static void GoPro()
-		{
-			SoomlaStore.Initialize(new LandaTroAssets());
-			StoreInventory.GiveItem("go_pro", 1);
-		}
-
 		[Fact]
 		public void TheCardShowsEachPlayerByLeftRightAndTheToggles()
 		{
@@ -70,7 +63,7 @@ namespace Game.Tests
 		{
 			using (var play = new Play())
 			{
-				GoPro();
+				Play.GoPro();
 				play.Do("click Team", "wait 1", "click EditTeamName", "type TeamNameInput red lions", "click EditPlayerName", "type PlayerNameInput Bola");
 				Assert.Equal("TeamNameInput is locked\n", play.Do("type TeamNameInput X"));
 				play.game.Restart();
@@ -89,7 +82,7 @@ namespace Game.Tests
 		{
 			using (var play = new Play())
 			{
-				GoPro();
+				Play.GoPro();
 				var shirt = Singleton<MyTeam>.Instance.colours[4].color;
 				Assert.Contains("Hex: [92C7FF]", play.Do("click Team", "wait 1", "click EditColours", "wait 1", "show ColorPickerPanel"));
 				Assert.Contains("Hex: [243240]", play.Do("click Pants", "show ColorPickerPanel"));
