@@ -149,9 +149,7 @@ public class AlvaTecProfileManager : Singleton<AlvaTecProfileManager>
 		JSONObject response = Reply(www);
 		if (response["status"].str == "success")
 		{
-			UserProfile.SetCredits((int)response["wallet"]["credits"].n);
-			UserProfile.SetTickets((int)response["wallet"]["tickets"].n);
-			UserProfile.SaveData();
+			UserProfile.SetWallet(response["wallet"]);
 		}
 		Events.instance.Raise(new JoinTournamentCompletedEvent { tournamentId = tournamentId, response = response });
 	}
@@ -232,9 +230,7 @@ public class AlvaTecProfileManager : Singleton<AlvaTecProfileManager>
 		JSONObject response = Reply(www);
 		if (response["status"].str == "success")
 		{
-			UserProfile.SetCredits((int)response["wallet"]["credits"].n);
-			UserProfile.SetTickets((int)response["wallet"]["tickets"].n);
-			UserProfile.SaveData();
+			UserProfile.SetWallet(response["wallet"]);
 		}
 		else
 		{

@@ -28,16 +28,26 @@ public static class UserProfile
 	public static bool IsFirstTimer() { return isFirstTimer; }
 	public static void SetIsFirstTimer(bool value) { isFirstTimer = value; }
 
-	public static void SetCredits(int value)
+	private static void SetCredits(int value)
 	{
 		credits = value;
 		Events.instance.Raise(new CCreditsUpdatedEvent());
 	}
 
-	public static void SetTickets(int value)
+	private static void SetTickets(int value)
 	{
 		tickets = value;
 		Events.instance.Raise(new CTicketsUpdatedEvent());
+	}
+
+	/// <summary>
+	/// Keeps the credits and tickets the server answered with.
+	/// </summary>
+	public static void SetWallet(JSONObject wallet)
+	{
+		SetCredits((int)wallet["credits"].n);
+		SetTickets((int)wallet["tickets"].n);
+		SaveData();
 	}
 
 	/// <summary>
@@ -51,9 +61,7 @@ public static class UserProfile
 		email = user["email"].str ?? string.Empty;
 		refCode = user["refCode"].str;
 		isInitialized = true;
-		SetCredits((int)user["credits"].n);
-		SetTickets((int)user["tickets"].n);
-		SaveData();
+		SetWallet(user);
 	}
 
 	public static void SaveData()
