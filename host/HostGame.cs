@@ -37,7 +37,6 @@ namespace Host
 				switch (words[0])
 				{
 					case "click": return Click(rest);
-					case "send": return Send(rest);
 					case "type": return Type(rest);
 					case "wait": Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture)); return "";
 					case "show": return Show(rest);
@@ -81,23 +80,6 @@ namespace Host
 			}
 			else if (toggle != null) toggle.isOn = !toggle.isOn;
 			else return name + " is not a button or a toggle\n";
-			Engine.Step();
-			return "";
-		}
-
-		string Send(string rest)
-		{
-			var parts = rest.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
-			if (parts.Length < 2) return "usage: send OBJECT METHOD [ARG]\n";
-			object arg = null;
-			if (parts.Length > 2)
-			{
-				if (int.TryParse(parts[2], out var i)) arg = i;
-				else if (float.TryParse(parts[2], NumberStyles.Float, CultureInfo.InvariantCulture, out var f)) arg = f;
-				else if (bool.TryParse(parts[2], out var b)) arg = b;
-				else arg = parts[2];
-			}
-			Find(parts[0]).SendMessage(parts[1], arg);
 			Engine.Step();
 			return "";
 		}

@@ -12,7 +12,8 @@ public class EnergyResourceManager : MonoBehaviour
 	public int energy;
 
 	private float secondsToNextUnit;
-	private string shownTime = string.Empty;
+	// Null until the first time is raised, so an empty first time (full energy) is raised too.
+	private string shownTime;
 
 	void Awake()
 	{

@@ -129,8 +129,8 @@ public class SS_Ball : Photon.MonoBehaviour
 	}
 
 	/// <summary>
-	/// The user steers their player nearest the ball, or the one who has it or is waiting for a
-	/// pass, unless the one they steer is in the middle of a pass, shot or tackle. The AI's
+	/// The user steers their player nearest the ball, or the one who has it or is waiting for their
+	/// team's pass, unless the one they steer is in the middle of a pass, shot or tackle. The AI's
 	/// nearest player chases the ball while the AI does not have it.
 	/// </summary>
 	private void SelectPlayers()
@@ -143,7 +143,7 @@ public class SS_Ball : Photon.MonoBehaviour
 		{
 			nearest = owner;
 		}
-		else if (isPassing && passingDest != null)
+		else if (isPassing && passingDest != null && passingDest.tag == userTag)
 		{
 			nearest = passingDest.gameObject;
 		}

@@ -27,7 +27,8 @@ public class SS_Goal : MonoBehaviour
 
 	void OnTriggerEnter(Collider other)
 	{
-		if (other.gameObject.tag == Tags.Ball)
+		// After the final whistle the score stands and play does not restart.
+		if (other.gameObject.tag == Tags.Ball && gameManager.GetState() != InGameState.BLOW_FINAL_WHISTLE && gameManager.GetState() != InGameState.MATCH_OVER)
 		{
 			Vector3 dir = other.gameObject.GetComponent<Rigidbody>().velocity;
 			dir = transform.InverseTransformDirection(dir);

@@ -1,4 +1,4 @@
-// Plain stand-in for the engine's Java bridge on the phone (AndroidJavaObject, AndroidJavaClass): calls do nothing but print what a person would see.
+// Plain stand-in for the engine's Java bridge on the phone (AndroidJavaObject, AndroidJavaClass): calls do nothing but print what a person would see, and moveTaskToBack pauses the app as the phone does.
 // Huawei billing behind the activity's purchaseItem takes no payment: it answers unpaid, as the phone does, to the GameManager object's HuaweiPurchaseComplete.
 using System;
 using System.Collections.Generic;
@@ -8,7 +8,7 @@ namespace UnityEngine
 	public delegate void AndroidJavaRunnable();
 
 	/// <summary>Results are dummies: a new object for objects, the name asked for strings, 0 for numbers, true for bools.
-	/// A share sheet (startActivity of a chooser), a toast's show and moveTaskToBack print to standard output.</summary>
+	/// A share sheet (startActivity of a chooser), a toast's show and moveTaskToBack print to standard output; moveTaskToBack also sends OnApplicationPause.</summary>
 	public class AndroidJavaObject
 	{
 		readonly Dictionary<string, object> extras = new Dictionary<string, object>();
@@ -27,7 +27,12 @@ namespace UnityEngine
 				case "putExtra": if (args.Length > 1) extras[Convert.ToString(args[0])] = args[1]; break;
 				case "runOnUiThread": (args[0] as AndroidJavaRunnable)?.Invoke(); break;
 				case "show": if (text != null) Console.WriteLine("[phone] toast: " + text); break;
-				case "moveTaskToBack": Console.WriteLine("[phone] the game goes to the background"); break;
+				case "moveTaskToBack":
+					// The phone pauses the app; the person opens it again before its next frame.
+					Console.WriteLine("[phone] the game goes to the background");
+					Engine.ApplicationPause(true);
+					Engine.beforeFrame.Add(() => Engine.ApplicationPause(false));
+					break;
 				case "purchaseItem": PurchaseUnpaid(Convert.ToString(args[0])); break;
 				case "startActivity":
 					var intent = args[0] as AndroidJavaObject;

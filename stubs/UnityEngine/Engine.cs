@@ -189,16 +189,19 @@ namespace UnityEngine
 			coroutines.RemoveAll(c => c.done);
 		}
 
-		static void Send(string message, bool needStarted)
+		static void Send(string message, bool needStarted, object arg = null)
 		{
 			foreach (var go in Objects())
 			{
 				if (!go.activeInHierarchy) continue;
 				foreach (var c in go.components.ToArray())
 					if (c is Behaviour b && b.enabled && b.awoken && !b.destroyed && go.activeInHierarchy && (!needStarted || b.started))
-						Messages.Call(b, message, null);
+						Messages.Call(b, message, arg);
 			}
 		}
+
+		/// <summary>The app goes to the background (true) or comes back (false): every active behaviour hears OnApplicationPause.</summary>
+		internal static void ApplicationPause(bool paused) { Send("OnApplicationPause", false, paused); }
 
 		/// <summary>Runs one frame of the player loop.</summary>
 		public static void Step()
@@ -246,7 +249,7 @@ namespace UnityEngine
 			for (int i = 0; i < frames; i++) Step();
 		}
 
-		/// <summary>Ends everything, as the program's exit does: every object is destroyed and nothing is pending.</summary>
+		/// <summary>Ends everything, as the program's exit does: every object is disabled and destroyed, nothing is pending, and the next start's clock begins at zero.</summary>
 		public static void Shutdown()
 		{
 			foreach (var go in Objects()) if (go.transform.parent == null) DestroyNow(go);
@@ -257,6 +260,8 @@ namespace UnityEngine
 			beforeFrame.Clear();
 			SceneManagement.SceneManager.loadedScenes.Clear();
 			Time.timeScale = 1f;
+			Time.time = Time.deltaTime = 0f;
+			frameCount = 0;
 			Input.heldKeys.Clear();
 			PlayerPrefs.Reload();
 		}

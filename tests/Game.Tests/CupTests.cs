@@ -22,7 +22,8 @@ namespace Game.Tests
 				// An exhibition in between picks its own opponent; the cup goes on with its own.
 				play.Do("click TournamentPanel/Back", "wait 1", "click Exhibition", "wait 1");
 				Assert.NotEqual(contenders[0], PlayerPrefs.GetString("AI"));
-				shown = play.Do("send GameManager BackToMainMenu false", "wait 1", "click Cup", "wait 1", "click TournamentPanel/Play", "wait 1", "show MatchIntroPanel");
+				Play.Find<GameManager>("GameManager").BackToMainMenu(false);
+				shown = play.Do("wait 1", "click Cup", "wait 1", "click TournamentPanel/Play", "wait 1", "show MatchIntroPanel");
 				Assert.Equal(contenders, Cup.tournament.contenders);
 				Assert.Contains("MatchType: \"Tournament\"\n  HomeTeam: \"Home Team\"\n  AwayTeam: \"" + contenders[0] + "\"", shown);
 			}
@@ -97,7 +98,8 @@ namespace Game.Tests
 				play.Do("click League", "wait 1", "click Local", "wait 1");
 				for (int week = 0; week < 5; week++) lm.SaveMatchResults(1, 0, true);
 				Assert.True(lm.leagues[0].isFirstRoundOfMatchesOver());
-				play.Do("send GameManager BackToMainMenu false", "wait 1", "click Cup", "wait 1", "click TournamentPanel/Play", "wait 1", "click MatchIntroPanel/Play", "wait 3.5");
+				Play.Find<GameManager>("GameManager").BackToMainMenu(false);
+				play.Do("wait 1", "click Cup", "wait 1", "click TournamentPanel/Play", "wait 1", "click MatchIntroPanel/Play", "wait 3.5");
 				Assert.True(Play.Find<GameController>("GameController").playerIsHome);
 			}
 			using (var play = new Play())
@@ -105,7 +107,8 @@ namespace Game.Tests
 				play.Do("click Cup", "wait 1");
 				for (int i = 0; i < 3; i++) Cup.MoveToNextContender(2, 0);
 				Assert.True(Cup.tournament.isFirstRoundOfMatchesOver());
-				string intro = play.Do("send GameManager BackToMainMenu false", "wait 1", "click League", "wait 1", "click Local", "wait 1", "click LeaguePanel/Play", "wait 1", "show MatchIntroPanel");
+				Play.Find<GameManager>("GameManager").BackToMainMenu(false);
+				string intro = play.Do("wait 1", "click League", "wait 1", "click Local", "wait 1", "click LeaguePanel/Play", "wait 1", "show MatchIntroPanel");
 				Assert.Contains("HomeTeam: \"Home Team\"", intro);
 				play.Do("click MatchIntroPanel/Play", "wait 3.5");
 				Assert.True(Play.Find<GameController>("GameController").playerIsHome);

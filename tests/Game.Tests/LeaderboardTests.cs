@@ -71,20 +71,18 @@ namespace Game.Tests
 			using (var play = new Play())
 			{
 				Singleton<MyTeam>.Instance.currentLeague = 2;
+				Singleton<MyTeam>.Instance.SaveTeamData();
 				Assert.Contains("YourRank: \"0th\"", OpenBoard(play));
 				play.Do("click LeaderboardPanel/Back", "wait 1");
 
-				var lm = Play.Find<LeagueManager>("GameManager");
-				PlayerPrefs.SetString("KindCompetition", "League");
-				PlayerPrefs.SetInt("NowPlayingLeague", 2);
-				PlayerPrefs.SetString("AI", lm.leagues[1].roundRobinRow2[0]);
 				UnityEngine.Random.InitState(5);
-				play.Do("send GameManager ShowMatchIntro", "wait 1", "click MatchIntroPanel/Play", "wait 4");
+				play.Do("click League", "wait 1", "click State", "wait 1", "click LeaguePanel/Play", "wait 1", "click MatchIntroPanel/Play", "wait 4");
 				MatchTests.PlayToFullTime(play);
-				var controller = Play.Find<GameController>("GameController");
-				int scored = controller.score_home, conceded = controller.score_away;
-				play.Do("wait 30", "click Done", "wait 2", "send GameManager ShowMainMenu", "wait 1");
+				play.Do("wait 30", "click Done", "wait 2", "click LeaguePanel/Back", "wait 1", "click LeagueSelectPanel/Back", "wait 1");
 
+				// The week's first fixture is at home: the result the league kept.
+				var kept = Play.Find<LeagueManager>("GameManager").leagues[1].matchResults[0];
+				int scored = kept.homeScore, conceded = kept.awayScore;
 				int score = (scored > conceded ? 3 : scored == conceded ? 2 : 0) + scored - conceded;
 				string board = play.Do("click Leaderboards", "wait 1", "show LeaderboardPanel");
 				Assert.Contains("Name: \"Local Player\"\n      Score: \"" + score + "\"", board);

@@ -73,7 +73,8 @@ namespace Game.Tests
 				// Back from the leaderboard after a league match leads to the table.
 				var sm = Play.Find<ScreenManager>("GameManager");
 				sm.OpenPanel(sm.matchOverAnimator);
-				Assert.StartsWith("open: LeaguePanel\n", play.Do("send GameManager ShowLeaderboards", "wait 1", "click LeaderboardPanel/Back", "wait 1", "show"));
+				sm.ShowLeaderboards();
+				Assert.StartsWith("open: LeaguePanel\n", play.Do("wait 1", "click LeaderboardPanel/Back", "wait 1", "show"));
 				Assert.True(OnTop("LeagueTable"));
 			}
 		}
@@ -133,6 +134,8 @@ namespace Game.Tests
 				Assert.StartsWith("open: LeaguePanel\n", shown);
 				Assert.Contains("NoFixtures: \"The season is over: no fixtures this week.\"", shown);
 				Assert.Contains("Local: (Completed Season)\n  State: (Start)\n  Continental: (Out of Bounds)", play.Do("click LeaguePanel/Back", "wait 1", "show"));
+				Assert.Equal("LeaguePanel/Play is not interactable\n", play.Do("click Local", "wait 1", "click LeaguePanel/Play"));
+				Assert.Equal("", play.Do("click LeaguePanel/Back", "wait 1", "click State", "wait 1", "click LeaguePanel/Play"));
 
 				play.game.Restart();
 				Assert.Equal(GameManager.LevelOfDifficulty.STATE, Play.Find<GameManager>("GameManager").difficulty);

@@ -67,14 +67,19 @@ namespace Game.Tests
 		{
 			using (var play = new Play())
 			{
-				Assert.Contains("Bar: \"|\" x5", play.Do("show Wallet"));
+				string full = play.Do("wait 0.1", "show Wallet");
+				Assert.Contains("Bar: \"|\" x5", full);
+				Assert.DoesNotContain("BuyEnergy", full);
 				play.Do("click Exhibition", "wait 1", "click Play", "wait 2");
 				string shown = play.Do("show Wallet");
 				Assert.Contains("Bar: \"|\" x4", shown);
 				Assert.Contains("EnergyTimer: \"4:5", shown);
 
-				play.game.Restart();
-				play.Do("wait 1");
+				// Quitting the start keeps the time left to the next unit.
+				Engine.Shutdown();
+				play.Quit("wait 60");
+				play.game.Start();
+				Assert.Contains("EnergyTimer: \"3:5", play.Do("wait 1", "show Wallet"));
 				Assert.Equal(4, Play.Find<EnergyResourceManager>("GameManager").energy);
 				play.Do("wait 300");
 				Assert.Equal(5, Play.Find<EnergyResourceManager>("GameManager").energy);

@@ -16,10 +16,10 @@ namespace Game.Tests
 			play.Do("click Exhibition", "wait 1", "click Play", "wait 3.5");
 		}
 
-		/// <summary>Runs the match until the final whistle (goals stop the clock, so it takes a while).</summary>
+		/// <summary>Runs the match until the final whistle (goals stop the clock, so it takes a while), and a second at most after it.</summary>
 		public static void PlayToFullTime(Play play)
 		{
-			for (int i = 0; i < 60 && Manager.state != InGameState.MATCH_OVER; i++) play.Do("wait 10");
+			for (int i = 0; i < 600 && Manager.state != InGameState.MATCH_OVER; i++) play.Do("wait 1");
 		}
 
 		[Fact]
@@ -58,6 +58,15 @@ namespace Game.Tests
 				Assert.Equal(controller.score_home, PlayerPrefs.GetInt("ScoreLocal"));
 				Assert.True(controller.gameClock.minutes > 45);
 				Assert.Equal(InGameState.MATCH_OVER, Manager.state);
+
+				// A ball rolling over the line after the whistle scores nothing and restarts nothing.
+				int conceded = controller.score_away;
+				controller.Ball.NullBallOwner();
+				controller.Ball.transform.position = new Vector3(0, 0.5f, -19);
+				controller.Ball.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, -10);
+				play.Do("wait 0.5");
+				Assert.Equal(conceded, controller.score_away);
+				Assert.Equal(InGameState.MATCH_OVER, Manager.state);
 				string shown = play.Do("show");
 				Assert.StartsWith("open: MatchOverPanel", shown);
 				Assert.Contains("ScoreLine: \"0-" + controller.score_away + "\"", shown);
@@ -94,6 +103,14 @@ namespace Game.Tests
 				ball.owner = HostGame.Find("Away1");
 				play.Do("pass", "wait 0.1");
 				Assert.Equal(SS_Player.Player_State.TACKLE, tackler.state);
+
+				// The other team's pass leaves the user steering their own player.
+				play.Do("wait 2");
+				ball.owner = null;
+				ball.isPassing = true;
+				ball.passingDest = HostGame.Find("Away2").transform;
+				play.Do("wait 0.1");
+				Assert.Equal(Tags.HomeTeam, ball.inputPlayer.tag);
 			}
 		}
 

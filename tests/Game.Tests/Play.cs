@@ -72,6 +72,17 @@ namespace Game.Tests
 			return printed.ToString();
 		}
 
+		/// <summary>The start program itself on the typed commands, then its quit; what it prints is dropped.</summary>
+		public void Quit(params string[] commands)
+		{
+			TextReader stdin = Console.In;
+			TextWriter stdout = Console.Out;
+			Console.SetIn(new StringReader(string.Join("\n", commands) + "\nquit\n"));
+			Console.SetOut(new StringWriter());
+			try { Program.Main(new string[0]); }
+			finally { Console.SetIn(stdin); Console.SetOut(stdout); }
+		}
+
 		public void Dispose()
 		{
 			Engine.Shutdown();

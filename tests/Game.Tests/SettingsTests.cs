@@ -53,7 +53,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void BackSendsTheGameToTheBackgroundOnceUntilTheGameIsPaused()
+		public void BackSendsTheGameToTheBackgroundWhichPausesItSoTheNextBackDoesAgain()
 		{
 			var console = Console.Out;
 			var output = new StringWriter();
@@ -63,8 +63,6 @@ namespace Game.Tests
 				{
 					Console.SetOut(output);
 					play.Do("key Escape", "key Escape");
-					Assert.Equal(1, output.ToString().Split("[phone] the game goes to the background").Length - 1);
-					play.Do("send ExitGame OnApplicationPause true", "key Escape");
 					Assert.Equal(2, output.ToString().Split("[phone] the game goes to the background").Length - 1);
 				}
 			}

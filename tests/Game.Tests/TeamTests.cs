@@ -106,7 +106,8 @@ namespace Game.Tests
 			using (var play = new Play())
 			{
 				Assert.StartsWith("open: StartPanel\n", play.Do("click Team", "wait 1", "click Back", "wait 1", "show"));
-				Assert.StartsWith("open: StartPanel\n", play.Do("send GameManager ShowLeaderboards", "wait 1", "click Back", "wait 1", "show"));
+				Play.Find<ScreenManager>("GameManager").ShowLeaderboards();
+				Assert.StartsWith("open: StartPanel\n", play.Do("wait 1", "click Back", "wait 1", "show"));
 			}
 		}
 
@@ -115,11 +116,14 @@ namespace Game.Tests
 		{
 			using (var play = new Play())
 			{
-				Assert.StartsWith("open: StartPanel\n", play.Do("click Store", "wait 1", "send GameManager ShowTeamPlayerPanel", "wait 1", "click TeamPanel/Back", "wait 1", "show"));
 				var sm = Play.Find<ScreenManager>("GameManager");
+				play.Do("click Store", "wait 1");
+				sm.ShowTeamPlayerPanel();
+				Assert.StartsWith("open: StartPanel\n", play.Do("wait 1", "click TeamPanel/Back", "wait 1", "show"));
 				sm.OpenPanel(sm.matchOverAnimator);
 				PlayerPrefs.SetString("KindCompetition", "Tournament");
-				Assert.StartsWith("open: TournamentPanel\n", play.Do("send GameManager ShowLeaderboards", "wait 1", "click LeaderboardPanel/Back", "wait 1", "show"));
+				sm.ShowLeaderboards();
+				Assert.StartsWith("open: TournamentPanel\n", play.Do("wait 1", "click LeaderboardPanel/Back", "wait 1", "show"));
 			}
 		}
 	}
