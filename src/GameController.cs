@@ -340,15 +340,14 @@ public class GameController : MonoBehaviour
 				}
 				break;
 				
-				// This puts every player back at initialPosition and returns to PLAYING. On the
-				// side the user controls, index 4 keeps its current state instead of being set to
-				// MOVE_AUTOMATIC. That is the player given the ball in PREPARE_TO_KICK_OFF. This
-				// requires at least five players per team.
+				// This puts every player back at initialPosition and returns to PLAYING. Index 4 of
+				// the side given the ball in PREPARE_TO_KICK_OFF keeps its current state instead of
+				// being set to MOVE_AUTOMATIC. This requires at least five players per team.
 				case InGameState.KICK_OFF: 
 				int ni = 0;
 				foreach (GameObject player in homeTeam)
 				{
-					if(ni != 4 ||playerIsHome)
+					if(ni != 4 || Ball.owner != player)
 					{
 						player.GetComponent<SS_Player>().SetState(SS_Player.Player_State.MOVE_AUTOMATIC);					
 					}
@@ -359,7 +358,7 @@ public class GameController : MonoBehaviour
 				int j = 0;
 				foreach (GameObject player in awayTeam)
 				{
-					if(j != 4 || !playerIsHome)
+					if(j != 4 || Ball.owner != player)
 					{
 						player.GetComponent<SS_Player>().SetState(SS_Player.Player_State.MOVE_AUTOMATIC);					
 					}

@@ -341,9 +341,8 @@ public class LeagueManager : MonoBehaviour
         }
         else
         {
-            // Math.Max sets a floor, not a cap, so every simulated draw ends with at least 3 goals
-            // each.
-            int sameScore = Mathf.Max(Random.Range(0, upperRange), 3);
+            // Mathf.Min caps a simulated draw at 3 goals each.
+            int sameScore = Mathf.Min(Random.Range(0, upperRange), 3);
             return new Vector2(sameScore, sameScore);
         }
     }

@@ -241,8 +241,7 @@ public class MatchOverPanelControl : MonoBehaviour
         {
             if (gameController.playerIsHome)
             {
-                // A draw at home takes the positive-comment branch. An away draw matches neither
-                // branch, so no comment is typed.
+                // A draw takes the positive-comment branch, at home or away.
                 if (gameController.score_home >= gameController.score_away)
                 {
                     int randIndex = Random.Range(0, friendly_postive_comments.Length);
@@ -258,7 +257,7 @@ public class MatchOverPanelControl : MonoBehaviour
             }
             else
             {
-                if (gameController.score_away > gameController.score_home)
+                if (gameController.score_away >= gameController.score_home)
                 {
                     int randIndex = Random.Range(0, friendly_postive_comments.Length);
                     StartCoroutine(DoTypeWriterEffect(subText,
@@ -674,8 +673,7 @@ public class MatchOverPanelControl : MonoBehaviour
         if (totalPoints > 0)
         {
             // The counter advances in steps of twice the league index. For index 3 and 20 points
-            // it shows 0, 6, 12, 18, so the last value shown is the largest multiple of the step
-            // not above the count.
+            // it shows 0, 6, 12, 18, then the count itself.
             int step = lm.getCurrentLeagueIndex(false) * 2;
 
             // The 3 s wait lets the six summary rows finish their staggered flip-in, the last of
@@ -689,6 +687,7 @@ public class MatchOverPanelControl : MonoBehaviour
 
                 yield return new WaitForSeconds(0.01f);
             }
+            textui.text = count.ToString();
 
             Debug.Log("Inside DoPointsCountUp... Adding XP to team");
             // Crediting the coins is the last step of this stage. The next stage (XP) starts from
@@ -722,6 +721,7 @@ public class MatchOverPanelControl : MonoBehaviour
 
                 yield return new WaitForSeconds(0.1f);
             }
+            textui.text = count.ToString();
 
             Debug.LogError("Inside DoXPCountUp... Adding XP to team");
             // The XP stage ends by adding the XP. The golden-boot stage continues from

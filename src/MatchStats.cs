@@ -90,23 +90,23 @@ public class MatchStats : MonoBehaviour {
 	void CheckForHattrick(string playerName)
 	{
 		List<string> qualifyingPlayers = scoreSheet.FindAll(x => x == playerName);
-		if(qualifyingPlayers.Count >= 3)
+		if(qualifyingPlayers.Count % 3 == 0)
 		{
 			Debug.Log("Hattrick Detected");
-			// Overwritten from the player's total, not accumulated, e.g. 6 goals give 2, but a
-			// later scorer with 3 goals resets it to 1.
-			hattricks = qualifyingPlayers.Count / 3;
+			// Each third goal of a player adds one, e.g. 6 goals give 2, and a later scorer with 3
+			// goals makes it 3.
+			hattricks++;
 		}
 	}
 
 	void CheckForCaptrick(string playerName)
 	{
 		List<string> qualifyingPlayers = scoreSheet.FindAll(x => x == playerName);
-		if(qualifyingPlayers.Count >= 2)
+		if(qualifyingPlayers.Count % 2 == 0)
 		{
 			Debug.Log("Captrick Detected");
-			// Same overwrite rule: a player with 5 goals gives 5 / 2 = 2.
-			captricks = qualifyingPlayers.Count / 2;
+			// Same rule: each second goal of a player adds one, so 5 goals give 2.
+			captricks++;
 		}
 	}
 
@@ -119,8 +119,9 @@ public class MatchStats : MonoBehaviour {
 	void OnShotFired(ShotFiredEvent shotFiredEvent)
 	{
 		shotFired = true;
-		// Started by name so the string must match the method. Each shot starts its own coroutine,
-		// and an earlier one can clear shotFired for a later shot.
+		// Started by name so the string must match the method. A new shot stops the earlier
+		// shot's wait, so the earlier one cannot clear shotFired for it.
+		StopCoroutine("checkForShotOnGoal");
 		StartCoroutine("checkForShotOnGoal", shotFiredEvent.byPlayer);
 	}
 
@@ -155,6 +156,7 @@ public class MatchStats : MonoBehaviour {
 		}
 		else
 		{
+			StopCoroutine("CheckForSave");
 			StartCoroutine("CheckForSave");
 		}
 	}
@@ -179,7 +181,14 @@ public class MatchStats : MonoBehaviour {
 		hattricks = 0;
 		captricks = 0;
 		goalsScored = 0;
+		goalConceded = 0;
+		shotsOnGoalScored = 0;
 		saves = 0;
+		win = 0;
+		lose = 0;
+		draw = 0;
+		// A new list, as an e-sports entry may still hold the old one.
+		scoreTimes = new List<ScoreTime>();
 	
 		if(scoreSheet != null)
 		{

@@ -127,8 +127,8 @@ public class MyTeam : Singleton<MyTeam> {
         if (!trophys.Contains (trophy)) {
             trophys.Add (trophy);
 
-            // This adds the points of every trophy in that league, including ones already counted,
-            // so trophyIndex grows by the league total each time, not just by the new trophy.
+            // trophyIndex becomes the points of every trophy in that league, as at a restart.
+            trophyIndex = 0;
             var currentLeagueTrophies = trophys.FindAll(x => x.leagueLevel == trophy.leagueLevel);
             foreach (var crntLTrophy in currentLeagueTrophies){
                 trophyIndex += crntLTrophy.points;

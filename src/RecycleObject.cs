@@ -4,9 +4,9 @@ public class RecycleObject : MonoBehaviour {
 	public float recycleTime = 2.0f;
 
 	// Use this for initialization
-	void Start () {
-		// Recycling is scheduled once in Start; if a pooled object is reused without Start running
-		// again, it is not rescheduled.
+	void OnEnable () {
+		// Recycling is scheduled on every enable, so a pooled object reused after a recycle is
+		// recycled again.
 		Invoke ("Recycle", recycleTime);
 	}
 	

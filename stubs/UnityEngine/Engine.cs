@@ -144,6 +144,12 @@ namespace UnityEngine
 					co.done = true;
 		}
 
+		internal static void StopNamedCoroutines(MonoBehaviour owner, string methodName)
+		{
+			foreach (var co in coroutines)
+				if (co.owner == (object)owner && co.methodName == methodName) co.done = true;
+		}
+
 		static void Advance(Coroutine co)
 		{
 			try

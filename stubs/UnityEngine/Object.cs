@@ -179,9 +179,12 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
-			return StartCoroutine((IEnumerator)Messages.Call(this, methodName, value));
+			var co = StartCoroutine((IEnumerator)Messages.Call(this, methodName, value));
+			co.methodName = methodName;
+			return co;
 		}
 		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, routine); }
+		public void StopCoroutine(string methodName) { Engine.StopNamedCoroutines(this, methodName); }
 		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
 
 		public static void print(object message) { Debug.Log(message); }
@@ -192,6 +195,7 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal IEnumerator root;
+		internal string methodName;
 		internal object waiting;
 		internal float resumeAt;
 		internal int resumeFrame;

@@ -155,8 +155,8 @@ namespace Game.Tests
 
 				team.currentLeague = 4;
 				team.XP = 25000;
-				team.trophyIndex = 0.5f;
 				team.SaveTeamData();
+				team.AddTrophy(new Trophy("International Cup", TROPYTYPE.TOURNAMENT, 4, 0.5f));
 				play.Do("click LeaguePanel/Back", "wait 1", "click International", "wait 1");
 				FinishSeason(Leagues.leagues[3], true);
 				string shown = play.Do("wait 1", "show LeagueUnlockDialog");

@@ -9,12 +9,13 @@ namespace Game.Tests
 {
 	public class MatchOverTests
 	{
-		/// <summary>An exhibition played to full time and its match-over sequence to the end.</summary>
+		/// <summary>An exhibition played to full time, tapping pass (a tackle without the ball) every half second, and its match-over sequence to the end.</summary>
 		static int[] PlayExhibition(Play play, int seed)
 		{
 			UnityEngine.Random.InitState(seed);
 			play.Do("click Exhibition", "wait 1", "click Play", "wait 4");
-			MatchTests.PlayToFullTime(play);
+			var manager = Play.Find<GameManager>("GameManager");
+			for (int i = 0; i < 1200 && manager.state != InGameState.MATCH_OVER; i++) play.Do("wait 0.5", "pass");
 			var controller = Play.Find<GameController>("GameController");
 			var score = new[] { controller.score_home, controller.score_away };
 			play.Do("wait 30");
@@ -26,7 +27,7 @@ namespace Game.Tests
 		{
 			using (var play = new Play())
 			{
-				var score = PlayExhibition(play, 5);
+				var score = PlayExhibition(play, 1);
 				string shown = play.Do("show MatchOverPanel");
 				Assert.Contains("HomeScore: \"" + score[0] + "\"", shown);
 				Assert.Contains("AwayScore: \"" + score[1] + "\"", shown);
@@ -36,6 +37,8 @@ namespace Game.Tests
 				Assert.Equal("x " + score[0], rows[2].count.text);
 				Assert.Equal(score[0] * 5, rows[2].pointsScore);
 				int coins = rows.Sum(r => r.pointsScore);
+				Assert.True(coins > 0);
+				Assert.Contains("Coins: \"" + coins + "\"", shown);
 				Assert.Equal(coins, StoreInventory.GetItemBalance("currency_coin"));
 				Assert.Equal(coins.ToString(), HostGame.Find("Wallet/Coins").GetComponent<Text>().text);
 				int xp = Singleton<MyTeam>.Instance.XP;

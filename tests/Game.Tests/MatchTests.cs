@@ -48,8 +48,11 @@ namespace Game.Tests
 			using (var play = new Play())
 			{
 				KickOff(play, 2);
-				PlayToFullTime(play);
 				var controller = Controller;
+				// After the other side's goal, the restart ends its scorer's celebration.
+				for (int i = 0; i < 600 && (controller.score_away == 0 || Manager.state != InGameState.PLAYING); i++) play.Do("wait 0.5");
+				Assert.NotEqual(SS_Player.Player_State.CELEBRATION, controller.awayTeam[4].GetComponent<SS_Player>().state);
+				PlayToFullTime(play);
 				var stats = Play.Find<MatchStats>("GameController");
 				Assert.True(controller.score_away > 0);
 				Assert.Equal(controller.score_away, stats.goalConceded);
