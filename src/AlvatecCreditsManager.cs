@@ -33,6 +33,11 @@ public class AlvatecCreditsManager : MonoBehaviour {
 		Events.instance.AddListener<CCreditsUpdatedEvent>(OnBalanceUpdated);
 	}
 	
+	void OnDisable(){
+		CancelInvoke("initializeCredits");
+		Events.instance.RemoveListener<CCreditsUpdatedEvent>(OnBalanceUpdated);
+	}
+	
 	// event handler for credits updated event
 	void OnBalanceUpdated(CCreditsUpdatedEvent cue)
 	{

@@ -33,6 +33,11 @@ public class AlvatecTicketsManager : MonoBehaviour {
 		Events.instance.AddListener<CTicketsUpdatedEvent>(OnBalanceUpdated);
 	}
 	
+	void OnDisable(){
+		CancelInvoke("initializeTickets");
+		Events.instance.RemoveListener<CTicketsUpdatedEvent>(OnBalanceUpdated);
+	}
+	
 	// event handler for tickets updated event
 	void OnBalanceUpdated(CTicketsUpdatedEvent cue)
 	{

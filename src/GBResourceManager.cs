@@ -126,6 +126,7 @@ public class GBResourceManager : MonoBehaviour {
 	}
 	
 	void OnDisable(){
+		CancelInvoke("initializeGB");
 		Events.instance.RemoveListener<GBUpdatedEvent>(OnGBUpdated);
 		Events.instance.RemoveListener<IAPStoreInitialized>(OnStoreInitialized);
 	}

@@ -38,6 +38,10 @@ public class PagaIAPHandler : MonoBehaviour {
     }
 
 	private void OnEnable(){
+		if(_webView != null){
+			_webView.OnReceivedMessage += OnReceivedMessage;
+			_webView.OnLoadComplete += OnLoadComplete;
+		}
 		_webView = GetWebView();
 		Events.instance.AddListener<PagaLinkCompletedEvent>(OnPagaLinkCompleted);
 		Events.instance.AddListener<PayWithPagaCompletedEvent>(OnPayWithPagaCompleted);
@@ -103,7 +107,7 @@ public class PagaIAPHandler : MonoBehaviour {
 	private void OnReceivedMessage(UniWebView webView, UniWebViewMessage message) {
         if(message.path == "auth") {
 			string code = message.args["code"];
-			Destroy(webView);
+			Destroy(webView.gameObject);
 			_webView = null;
 			StartCoroutine(RequestAccessToken(code));
 		}

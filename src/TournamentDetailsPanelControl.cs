@@ -145,9 +145,10 @@ public class TournamentDetailsPanelControl : MonoBehaviour
         }
         else
         {
-            // The table is not cleared here. A failure without a "message" field adds nothing.
+            // The message replaces the rows. A failure without a "message" field adds nothing.
             if (jsonResponse.HasField("message"))
             {
+                ClearTournamentsTable();
                 GameObject messageTemplate = Instantiate(noTournamentsTemplate);
                 eTournamentTemplate messageControl = messageTemplate.GetComponent<eTournamentTemplate>();
                 messageControl.setMessage(response.json["message"].str);

@@ -25,7 +25,7 @@ public class eSportsRankingControl : MonoBehaviour
     private int _playerCount;
 
     // Use this for initialization
-    void Start()
+    void Awake()
     {
         GameManager gm = GameObject.FindWithTag(Tags.GameManager).GetComponent<GameManager>();
         // The cache dictionary belongs to GameManager, so entries outlive this component.

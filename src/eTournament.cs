@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Entry prices: tickets for a ticket entry, credits for one-time and season for the day pass.
@@ -94,16 +95,15 @@ public class eTournament
         jsonObject.AddField("prize_currency", prize_currency);
         jsonObject.AddField("prize", prize);
         jsonObject.AddField("type", type);
-        // DateTime.ToString uses the current culture, so the string read back by FromJSON's
-        // TryParse depends on the device culture.
-        jsonObject.AddField("start", start.ToString());
+        // Dates are written in the sortable form, which FromJSON reads whatever the device culture.
+        jsonObject.AddField("start", start.ToString("s"));
         jsonObject.AddField("startTime", startTime);
         jsonObject.AddField("endTime", endTime);
         // end and opponentCount are written only when set, and FromJSON reads them only when
         // present, so both stay optional.
         if (end != default(DateTime))
         {
-            jsonObject.AddField("end", end.ToString());
+            jsonObject.AddField("end", end.ToString("s"));
         }
         if (opponentCount > 0)
         {
@@ -132,13 +132,13 @@ public class eTournament
 
         DateTime start = new DateTime();
         // If parsing fails, start becomes DateTime.MinValue and no error is raised.
-        DateTime.TryParse(jsonObject["start"].str, out start);
+        DateTime.TryParse(jsonObject["start"].str, CultureInfo.InvariantCulture, DateTimeStyles.None, out start);
         eTournament.start = start;
 
         if (jsonObject.HasField("end"))
         {
             DateTime end = new DateTime();
-            DateTime.TryParse(jsonObject["end"].str, out end);
+            DateTime.TryParse(jsonObject["end"].str, CultureInfo.InvariantCulture, DateTimeStyles.None, out end);
             eTournament.end = end;
         }
 

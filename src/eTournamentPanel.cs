@@ -313,9 +313,10 @@ public class eTournamentPanel : MonoBehaviour {
             UnityAction showCreditsPopUp = () => {
                 if (UserProfile.GetCredits() < tournament.entryFee.credits)
                 {
-                    // With too few credits, tickets are offered if the player has enough.
+                    // With too few credits, tickets are offered if the tournament takes them and
+                    // the player has enough.
                     // Otherwise the player is offered a try anyway or the store.
-                    if (UserProfile.GetTickets() >= tournament.entryFee.tickets)
+                    if (tournament.entryFee.tickets > 0 && UserProfile.GetTickets() >= tournament.entryFee.tickets)
                     {
                         PopUpDialog.Instance.ShowDialog("Use Tickets", "It appears you don't have enough alvatec credits, would you like to use your free tickets?", "Okay", useFreeTicketsAction, "Use Credits", useCreditsForOneTimeAction, "Cancel", closeAction);
                     }
@@ -335,7 +336,7 @@ public class eTournamentPanel : MonoBehaviour {
             UnityAction showCreditsPopUpSeason = () => {
                 if (UserProfile.GetCredits() < tournament.entryFee.season)
                 {
-                    if (UserProfile.GetTickets() >= tournament.entryFee.tickets)
+                    if (tournament.entryFee.tickets > 0 && UserProfile.GetTickets() >= tournament.entryFee.tickets)
                     {
                         PopUpDialog.Instance.ShowDialog("Use Tickets", "It appears you don't have enough alvatec credits, would you like to use your free tickets?", "Okay", useFreeTicketsAction, "Use Credits", useCreditsForSeasonAction, "Cancel", closeAction);
                     }

@@ -127,6 +127,11 @@ namespace UnityEngine
 			invokes.Add((owner, method, Time.time + delay));
 		}
 
+		internal static void CancelInvoke(MonoBehaviour owner, string method)
+		{
+			invokes.RemoveAll(i => i.owner == (object)owner && i.method == method);
+		}
+
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			var co = new Coroutine { owner = owner, root = routine };

@@ -189,6 +189,43 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheRankingOnTopWhenTheListFirstOpensLoadsTheDaysRows()
+		{
+			using (var server = Play.Server())
+			using (var play = new Play())
+			{
+				play.SignIn();
+				Play.Find<eTournamentManager>("GameManager").FetchTournamentsList();
+				play.Do("wait 1");
+				Play.Find<ScreenManager>("GameManager").eSportsControl.transform.SetAsLastSibling();
+				Assert.DoesNotContain("exception", play.Printed("click ESports", "wait 1"));
+				Assert.Contains("Name: \"Ada Obi\"\n      Score: \"5,400\"", play.Do("show RankingPage"));
+			}
+		}
+
+		[Fact]
+		public void TheWalletsCreditsAndTicketsAreLeftAloneOnceTheGameThatShowedThemHasClosed()
+		{
+			using (var server = Play.Server())
+			{
+				Text credits, tickets;
+				using (var play = new Play())
+				{
+					play.SignIn();
+					credits = Play.Find<Text>("StartPanel/Credits");
+					tickets = Play.Find<Text>("StartPanel/Tickets");
+				}
+				using (var play = new Play())
+				{
+					play.SignIn("ada", "Ada Obi");
+					Assert.Contains("Credits: \"500\"\n  Tickets: \"0\"", play.Do("show StartPanel"));
+					Assert.Equal("0", credits.text);
+					Assert.Equal("3", tickets.text);
+				}
+			}
+		}
+
+		[Fact]
 		public void InvitingFriendsSharesTheReferralCode()
 		{
 			using (var server = Play.Server())

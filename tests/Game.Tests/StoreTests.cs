@@ -57,6 +57,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ThePagaSignInStillLinksAfterItsHandlerIsDisabledAndEnabledAgain()
+		{
+			using (var server = Play.Server())
+			using (var play = new Play())
+			{
+				play.SignIn();
+				var paga = Play.Find<PagaIAPHandler>("GameManager");
+				paga.enabled = false;
+				paga.enabled = true;
+				Assert.Contains("Your Paga Account has successfully been linked", Link(play));
+				Assert.True(UserProfile.HasPagaToken());
+			}
+		}
+
+		[Fact]
 		public void TheFirstPaymentAsksForAReferralCodeRefusingAnEmptyOne()
 		{
 			using (var server = Play.Server())
