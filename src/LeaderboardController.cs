@@ -138,13 +138,14 @@ public class LeaderboardController : MonoBehaviour
 		this.ranking.text = GetRankingString ((int)(result ["rank"].n));
 		this.totalScores = (int)(result ["count"].n);
 		List <JSONObject> leaderboardScores = result ["leaderboard"].list;
-		// Row numbers restart at 1 on every page, so the second page also shows 1 to 10.
+		// Row numbers count from 1 on every page and are shown after the page's offset, so the second
+		// page shows 11 to 20.
 		int rankingNum = 1;
 		foreach (JSONObject lb in leaderboardScores) {
 			List <JSONObject> scoreDetails = lb.list;
 			GameObject row = (GameObject)Instantiate (rowTemplate);
 			LeaderboardRow lbr = row.GetComponent<LeaderboardRow> ();
-			lbr.populateRow (rankingNum.ToString (), scoreDetails [0].str, scoreDetails [1].str);
+			lbr.populateRow ((offset + rankingNum).ToString (), scoreDetails [0].str, scoreDetails [1].str);
 			row.transform.SetParent (scoreTable, false);
 			// Each row flips in 0.2 s after the one before it.
 			iTween.RotateFrom (row, iTween.Hash ("rotation", new Vector3 (90F, 0, 0), "time", 5f, "delay", (rankingNum - 1) * 0.2f, "ignoretimescale", false));
@@ -178,12 +179,11 @@ public class LeaderboardController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Ordinal suffix from the last two digits: 1 → "1st", 12 → "12th", 23 → "23rd". A rank of 111
-	/// gets "st" because quotient is 11, not 1.
+	/// Ordinal suffix from the last two digits: 1 → "1st", 12 → "12th", 23 → "23rd", 111 → "111th".
 	/// </summary>
 	string GetRankingString(int rankNum){
 		int residual = rankNum % 10;
-		int quotient = rankNum / 10;
+		int quotient = rankNum % 100 / 10;
 		string suffix = string.Empty;
 		switch (residual) {
 		case 1:

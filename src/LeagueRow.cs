@@ -28,31 +28,19 @@ public class LeagueRow : MonoBehaviour
     #region Custom Functions
 
     /// <summary>
-    /// A zero count leaves that field unchanged, so a reused row keeps the text from before; so does
-    /// a goal difference of zero.
+    /// Every field is written, zero and negative figures too, so a reused row keeps nothing from before.
     /// </summary>
     public void populateRow(int row, LeagueStat leagueStat)
     {
         sN.text = "" + row;
         teamName.text = "" + leagueStat.name;
 
-        if (leagueStat.gamesPlayed > 0)
-            gamesPlayed.text = "" + leagueStat.gamesPlayed;
-
-        if (leagueStat.wins > 0)
-            wins.text = "" + leagueStat.wins;
-
-        if (leagueStat.losses > 0)
-            losses.text = "" + leagueStat.losses;
-
-        if (leagueStat.draws > 0)
-            draw.text = "" + leagueStat.draws;
-
-        if (leagueStat.goalDifference != 0)
-            goalDifference.text = "" + leagueStat.goalDifference;
-
-        if (leagueStat.totalPoints > 0)
-            totalPoints.text = "" + leagueStat.totalPoints;
+        gamesPlayed.text = "" + leagueStat.gamesPlayed;
+        wins.text = "" + leagueStat.wins;
+        losses.text = "" + leagueStat.losses;
+        draw.text = "" + leagueStat.draws;
+        goalDifference.text = "" + leagueStat.goalDifference;
+        totalPoints.text = "" + leagueStat.totalPoints;
     }
 
     #endregion Custom Functions

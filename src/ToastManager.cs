@@ -1,7 +1,6 @@
 using UnityEngine;
 
 public class ToastManager {
-	private string toastString;
 	private AndroidJavaObject currentActivity;
 	
 	/// <summary>
@@ -18,14 +17,12 @@ public class ToastManager {
 	{
 		AndroidJavaClass UnityPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 		currentActivity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-		// Stored in fields because the runnable takes no arguments and reads them later on the UI
-		// thread.
-		this.toastString = toastString;
+		// The runnable captures this call's message, so a toast posted before it runs keeps its own.
 		// Android toasts must be created on the UI thread, so the work is posted to the activity.
-		currentActivity.Call("runOnUiThread", new AndroidJavaRunnable(showToast));
+		currentActivity.Call("runOnUiThread", new AndroidJavaRunnable(() => showToast(toastString)));
 	}
 	
-	private void showToast() 
+	private void showToast(string toastString) 
 	{
 		Debug.Log("Running on UI thread");
 		AndroidJavaObject context = currentActivity.Call<AndroidJavaObject>("getApplicationContext");

@@ -51,8 +51,8 @@ namespace Game.Tests
 				Assert.Contains("Rank: \"1\"\n      Name: \"Ngozi Okafor\"\n      Score: \"42\"", board);
 				Assert.Contains("Rank: \"10\"\n      Name: \"Zainab Bala\"", board);
 				string next = play.Do("click Next", "wait 1", "show Rows");
-				Assert.Contains("Rank: \"1\"\n    Name: \"Chidi Eze\"\n    Score: \"6\"\n    Rank: \"2\"\n    Name: \"Obinna Kalu\"", next);
-				if (DateTime.Today.DayOfWeek != DayOfWeek.Monday && DateTime.Today.Day != 1) Assert.DoesNotContain("Rank: \"3\"", next);
+				Assert.Contains("Rank: \"11\"\n    Name: \"Chidi Eze\"\n    Score: \"6\"\n    Rank: \"12\"\n    Name: \"Obinna Kalu\"", next);
+				if (DateTime.Today.DayOfWeek != DayOfWeek.Monday && DateTime.Today.Day != 1) Assert.DoesNotContain("Rank: \"13\"", next);
 				Assert.Equal(next, play.Do("click Next", "wait 1", "show Rows"));
 				Assert.Contains("Name: \"Ngozi Okafor\"", play.Do("click Prev", "wait 1", "show Rows"));
 

@@ -63,6 +63,9 @@ namespace Game.Tests
 					.Select(r => new { pts = int.Parse(r.totalPoints.text), gd = int.Parse(r.goalDifference.text) }).ToList();
 				for (int i = 1; i < rows.Count; i++)
 					Assert.True(rows[i - 1].pts > rows[i].pts || rows[i - 1].pts == rows[i].pts && rows[i - 1].gd >= rows[i].gd);
+				// A row filled again for a team without a game shows its zeros, not the figures before.
+				HostGame.Find("LeagueTable/Rows").GetComponentsInChildren<LeagueRow>().First(r => r.teamName.text == "Home Team").populateRow(1, new LeagueStat("Home Team"));
+				Assert.Contains("Team: \"Home Team\"\n          P: \"0\"\n          W: \"0\"\n          D: \"0\"\n          L: \"0\"\n          GD: \"0\"\n          Pts: \"0\"", play.Do("show LeaguePanel"));
 
 				// The return fixtures: the player's opponent is at home.
 				for (int i = 0; i < 3; i++) Leagues.SaveMatchResults(1, 0, true);

@@ -33,6 +33,11 @@ namespace Game.Tests
 				play.Do("wait 2.5");
 				Assert.Equal("0:58", Play.Find<CompleteSkillBtnControl>("AttackComplete").timer.text);
 				Assert.Same(LastMan.trainings[0], Play.Find<TrainingManager>("GameManager").trainings[0]);
+
+				// The training ends while another player is shown: his card keeps his own buttons.
+				string other = play.Do("click Button2", "click Left", "wait 60", "show PlayerPanel");
+				Assert.Contains("AttackUpgrade: (Upgrade)", other);
+				Assert.DoesNotContain("AttackUse", other);
 			}
 		}
 
