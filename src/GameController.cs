@@ -892,6 +892,8 @@ public class GameController : MonoBehaviour
 	//PAUSE
 	public void ResumeGame()
 	{
+		// A resume within the pause's 0.5 s also cancels its stop of time.
+		CancelInvoke("ZeroTimeScale");
 		Time.timeScale = 1f;
 		
 		screenManager.OpenPanel(this.gameHUD.GetComponent<Animator>());
@@ -903,6 +905,7 @@ public class GameController : MonoBehaviour
 	{
 		// Time scale is restored first, so a match left while paused does not carry frozen time
 		// into the next scene.
+		CancelInvoke("ZeroTimeScale");
 		Time.timeScale = 1f;
 		
 		ResetGame();

@@ -726,7 +726,7 @@ public class MatchOverPanelControl : MonoBehaviour
             Debug.LogError("Inside DoXPCountUp... Adding XP to team");
             // The XP stage ends by adding the XP. The golden-boot stage continues from
             // OnXPUpdateCompleted.
-            myTeam.AddXP(xpPoints, leagueIndex);
+            myTeam.AddXP(xpPoints, myTeam.currentLeague);
             xpPoints = 0;
         }
         else

@@ -383,11 +383,12 @@ public class MyTeam : Singleton<MyTeam> {
     /// <summary>
     /// Three-letter upper-case code. One word takes its first, middle and last letters ("HOME"
     /// gives "HOE"). Two words take the first and last letters of word one and the first of word
-    /// two ("HOME TEAM" gives "HET"). More words take three initials. An empty word throws.
+    /// two ("HOME TEAM" gives "HET"). More words take three initials. Extra spaces make no words;
+    /// an empty name throws.
     /// </summary>
     private string GetShortName() {
         string sName;
-        var words = teamName.ToUpper().Split (' ');
+        var words = teamName.ToUpper().Split (new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
         switch (words.Length) {
         case 1:
             var chars = words [0].ToCharArray ();

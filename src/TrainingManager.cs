@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Counts down the running trainings, once a second of game time, until each completes. On start
-/// it takes up the team's saved trainings that have not completed; it saves the team when it stops
-/// so the time left is kept.
+/// Counts down the running trainings, once a second of game time, until each completes. Picking a
+/// match reloads the team's players from the save, so each second it takes up the team's trainings
+/// that have not completed, and saves the team with the time left.
 /// </summary>
 public class TrainingManager : MonoBehaviour
 {
@@ -25,11 +25,16 @@ public class TrainingManager : MonoBehaviour
 		while (elapsed >= 1.0f)
 		{
 			elapsed -= 1.0f;
+			ReregisterTrainings();
 			foreach (Training training in trainings)
 			{
 				training.CountDown();
 			}
 			trainings.RemoveAll(x => x.isCompleted);
+			if (trainings.Count > 0)
+			{
+				myTeam.SaveTeamData();
+			}
 		}
 	}
 

@@ -111,6 +111,9 @@ namespace Game.Tests
 			using (var play = new Play())
 			{
 				SignIn(play);
+				var team = Singleton<MyTeam>.Instance;
+				team.currentLeague = 2;
+				team.XP = 600;
 				UnityEngine.Random.InitState(3);
 				play.Do("click UseTickets", "wait 1", "click Play", "wait 1", "click Play", "wait 4");
 				var etm = Play.Find<eTournamentManager>("GameManager");
@@ -119,11 +122,14 @@ namespace Game.Tests
 				var home = Play.Find<GameController>("GameController").playersHome[0];
 				Assert.Equal(new[] { 0f, 0.25f, 0.25f, 0f }, new[] { home.attack, home.defense, home.speedQ, home.staminaQ });
 
-				MatchTests.PlayToFullTime(play);
+				MatchTests.PlayToFullTimeTackling(play);
 				string over = play.Do("wait 30", "show MatchOverPanel");
 				Assert.Contains("Score: \"Your Score: " + string.Format("{0:n0}", entry.CalculateTotalPoints()) + "\"", over);
 				Assert.Equal(1, entry.tournamentStats.gamesPlayed);
 				Assert.False(entry.dirty);
+				// A draw's XP adds to the team's, whatever the tournament's level.
+				Assert.Contains("It's a draw", over);
+				Assert.True(team.XP > 600);
 				Assert.StartsWith("open: ESportsListPanel", play.Do("click Done", "wait 2", "show"));
 			}
 		}

@@ -188,6 +188,12 @@ namespace Game.Tests
 				Assert.Contains("Home: \"Red Lions\"", shown);
 				for (int level = 2; level <= 4; level++)
 					Assert.Contains("Red Lions", PlayerPrefs.GetString("leagueData" + level));
+
+				// A name typed with two spaces between its words still plays.
+				play.Do("click LeaguePanel/Back", "wait 1", "click LeagueSelectPanel/Back", "wait 1");
+				play.Do("click Team", "wait 1", "click EditTeamName", "type TeamNameInput red  lions", "click TeamPanel/Back", "wait 1");
+				play.Do("click Exhibition", "wait 1", "click Play", "wait 4");
+				Assert.Equal(InGameState.PLAYING, Play.Find<GameManager>("GameManager").state);
 			}
 		}
 	}

@@ -9,13 +9,12 @@ namespace Game.Tests
 {
 	public class MatchOverTests
 	{
-		/// <summary>An exhibition played to full time, tapping pass (a tackle without the ball) every half second, and its match-over sequence to the end.</summary>
+		/// <summary>An exhibition played to full time, tackling, and its match-over sequence to the end.</summary>
 		static int[] PlayExhibition(Play play, int seed)
 		{
 			UnityEngine.Random.InitState(seed);
 			play.Do("click Exhibition", "wait 1", "click Play", "wait 4");
-			var manager = Play.Find<GameManager>("GameManager");
-			for (int i = 0; i < 1200 && manager.state != InGameState.MATCH_OVER; i++) play.Do("wait 0.5", "pass");
+			MatchTests.PlayToFullTimeTackling(play);
 			var controller = Play.Find<GameController>("GameController");
 			var score = new[] { controller.score_home, controller.score_away };
 			play.Do("wait 30");

@@ -22,6 +22,12 @@ namespace Game.Tests
 			for (int i = 0; i < 600 && Manager.state != InGameState.MATCH_OVER; i++) play.Do("wait 1");
 		}
 
+		/// <summary>The same, tapping pass (a tackle without the ball) every half second.</summary>
+		public static void PlayToFullTimeTackling(Play play)
+		{
+			for (int i = 0; i < 1200 && Manager.state != InGameState.MATCH_OVER; i++) play.Do("wait 0.5", "pass");
+		}
+
 		[Fact]
 		public void AnExhibitionShowsTheIntroSpendsOneEnergyAndKicksOff()
 		{
@@ -146,6 +152,10 @@ namespace Game.Tests
 				play.Do("click Resume", "wait 1");
 				Assert.Equal(1f, Time.timeScale);
 				Assert.True(clock.minutes * 60 + clock.seconds > seconds);
+
+				// A resume right after the pause leaves time running.
+				play.Do("click Pause", "click Resume", "wait 1");
+				Assert.Equal(1f, Time.timeScale);
 
 				play.Do("click Pause", "wait 1", "click Exit", "wait 1");
 				Assert.Equal(1f, Time.timeScale);

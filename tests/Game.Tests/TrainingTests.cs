@@ -34,6 +34,10 @@ namespace Game.Tests
 				Assert.Equal("0:58", Play.Find<CompleteSkillBtnControl>("AttackComplete").timer.text);
 				Assert.Same(LastMan.trainings[0], Play.Find<TrainingManager>("GameManager").trainings[0]);
 
+				// Picking a league reloads the team; the training runs on from where it was.
+				play.Do("click Button2", "click TeamPanel/Back", "wait 1", "click League", "wait 1", "click LeagueSelectPanel/Back", "wait 1", "click Team", "wait 1");
+				Assert.Equal("0:54", Play.Find<CompleteSkillBtnControl>("AttackComplete").timer.text);
+
 				// The training ends while another player is shown: his card keeps his own buttons.
 				string other = play.Do("click Button2", "click Left", "wait 60", "show PlayerPanel");
 				Assert.Contains("AttackUpgrade: (Upgrade)", other);
