@@ -26,15 +26,15 @@ public class MatchOverDoneBtn : MonoBehaviour {
 	/// </summary>
 	public void OnClick()
 	{
-		string teamInMatch = PlayerPrefs.GetString("KindCompetition");
+		string kindCompetition = PlayerPrefs.GetString("KindCompetition");
 		
-		if(teamInMatch == "Tournament") {
+		if(kindCompetition == "Tournament") {
 			sm.ShowTournamentPanel();
-		} else if (teamInMatch == "League") {
+		} else if (kindCompetition == "League") {
 			sm.ShowLeaguePanel(true);
-		} else if (teamInMatch == "Friendly") {
+		} else if (kindCompetition == "Friendly") {
 			gameManager.BackToMainMenu(true);
-		} else if (teamInMatch == "eSports") {
+		} else if (kindCompetition == "eSports") {
 			// The eSports panel opens only for a clean entry that still has opponents left;
 			// otherwise the eSports leaderboard is shown.
 			if(etm.currTournamentEntry != null && !etm.currTournamentEntry.dirty && etm.currTournamentEntry.nextMatch < etm.currTournamentEntry.opponentsList.Count)
