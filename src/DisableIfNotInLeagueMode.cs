@@ -7,9 +7,9 @@ public class DisableIfNotInLeagueMode : MonoBehaviour {
 	/// found it stays visible.
 	/// </summary>
 	void OnEnable() {
-		GameObject gameManagerObj = GameObject.FindWithTag(Tags.GameController);
-		if(gameManagerObj != null){
-			gameController = gameManagerObj.GetComponent<GameController>();
+		GameObject gameControllerObj = GameObject.FindWithTag(Tags.GameController);
+		if(gameControllerObj != null){
+			gameController = gameControllerObj.GetComponent<GameController>();
 		}
 		if(gameController != null && gameController.kindCompetition != eKindCompetition.LEAGUE){
 			this.gameObject.SetActive(false);
