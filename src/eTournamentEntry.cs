@@ -118,15 +118,15 @@ public class eTournamentEntry
             jsonObject.AddField("close", close.ToString());
         }
         jsonObject.AddField("nextMatch", nextMatch);
-        JSONObject pagesJson = new JSONObject(JSONObject.Type.ARRAY);
+        JSONObject opponentsJson = new JSONObject(JSONObject.Type.ARRAY);
 
         // Throws if opponentsList is null. FromJSON always sets the list, but the private
         // constructors do not.
         foreach (string opponent in opponentsList)
         {
-            pagesJson.Add(opponent);
+            opponentsJson.Add(opponent);
         }
-        jsonObject.AddField("opponents", pagesJson);
+        jsonObject.AddField("opponents", opponentsJson);
         jsonObject.AddField("tournamentStats", tournamentStats.ToJSON());
         jsonObject.AddField("dirty", dirty);
 
