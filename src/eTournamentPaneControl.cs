@@ -34,17 +34,17 @@ public class eTournamentPaneControl : MonoBehaviour
         // Reversed so the first opponent ends up at the bottom. ScrollToNextOpponent counts
         // children from the end to match.
         opponentsList.Reverse();
-        int num = 0;
+        int row = 0;
         GameObject opponent = null;
         foreach (string team in opponentsList)
         {
             opponent = Instantiate(listItemTemplate);
             opponent.GetComponent<Text>().text = team;
             opponent.transform.SetParent(opponents.transform, false);
-            iTween.RotateFrom(opponent, iTween.Hash("rotation", new Vector3(90, 0, 0), "easetype", iTween.EaseType.easeOutBack, "time", 5f, "delay", num * 0.2f, "ignoretimescale", false));
+            iTween.RotateFrom(opponent, iTween.Hash("rotation", new Vector3(90, 0, 0), "easetype", iTween.EaseType.easeOutBack, "time", 5f, "delay", row * 0.2f, "ignoretimescale", false));
             // Each rollover sound is timed to its row's flip delay.
-            Invoke("PlayRollover", num * 0.2f);
-            num++;
+            Invoke("PlayRollover", row * 0.2f);
+            row++;
         }
 
         // Uses the unreversed list, so nextMatch indexes the original order. The name is stored
