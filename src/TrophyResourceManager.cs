@@ -57,7 +57,7 @@ public class TrophyResourceManager : MonoBehaviour {
 
 	// sets the amount the trophy progress bar is filled with
 	void FillTrophyIndexProgressBar() {
-		tiProgressBar.fillAmount = (float)myTeam.trophyIndex;
+		tiProgressBar.fillAmount = myTeam.trophyIndex;
 	}
 	
 	void OnDisable(){
