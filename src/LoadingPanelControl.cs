@@ -106,7 +106,7 @@ public class LoadingPanelControl : MonoBehaviour {
 
 		gameController.Ball.FindJoystick ();
 		gameManager.SetState (InGameState.KICK_OFF);
-		Singleton<AudioManager> .Instance.PlayMusic (1);
+		Singleton<AudioManager> .Instance.PlayMusic ((int)MUSIC.GAME_PLAY);
 		yield return null;
 	}
 }

@@ -79,7 +79,7 @@ public class MatchOverPanelControl : MonoBehaviour
     void OnEnable()
     {
         PlayWoosh();
-        Singleton<AudioManager>.Instance.PlayMusic(0);
+        Singleton<AudioManager>.Instance.PlayMusic((int)MUSIC.THEME);
         if (gameController == null)
         {
             var gameManagerObject = GameObject.FindWithTag(Tags.GameManager);
