@@ -6,9 +6,9 @@ public class DisableInESportsMode : MonoBehaviour {
 	/// Hides this object in eSports mode; with no GameController found it stays visible.
 	/// </summary>
 	void OnEnable() {
-		GameObject gameManagerObj = GameObject.FindWithTag(Tags.GameController);
-		if(gameManagerObj != null){
-			gameController = gameManagerObj.GetComponent<GameController>();
+		GameObject gameControllerObj = GameObject.FindWithTag(Tags.GameController);
+		if(gameControllerObj != null){
+			gameController = gameControllerObj.GetComponent<GameController>();
 		}
 		if(gameController != null && gameController.kindCompetition == eKindCompetition.ESPORTS){
 			this.gameObject.SetActive(false);
