@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.Json;
 using UnityEngine;
 
 namespace Facebook.Unity
@@ -12,8 +11,6 @@ namespace Facebook.Unity
 	public interface IResult
 	{
 		string Error { get; }
-		bool Cancelled { get; }
-		string RawResult { get; }
 		IDictionary<string, object> ResultDictionary { get; }
 	}
 
@@ -44,8 +41,6 @@ namespace Facebook.Unity
 	{
 		public AccessToken AccessToken { get; internal set; }
 		public string Error { get { return null; } }
-		public bool Cancelled { get { return false; } }
-		public string RawResult { get { return JsonSerializer.Serialize(ResultDictionary); } }
 		public IDictionary<string, object> ResultDictionary { get; internal set; }
 	}
 

@@ -9,7 +9,7 @@ public partial class GameServer
 {
 	public class User
 	{
-		public string FacebookId, Name, Email = "", RefCode, Token;
+		public string Name, Email = "", RefCode, Token;
 		public int Credits, Tickets;
 	}
 
@@ -29,7 +29,7 @@ public partial class GameServer
 	{
 		const string letters = "ABCDEFGHJKLMNPQRSTUVWXYZ23456789";
 		string refCode = new string(Enumerable.Range(0, 6).Select(i => letters[random.Next(letters.Length)]).ToArray());
-		var user = new User { FacebookId = facebookId, Name = name, RefCode = refCode, Credits = credits, Tickets = tickets };
+		var user = new User { Name = name, RefCode = refCode, Credits = credits, Tickets = tickets };
 		users[facebookId] = user;
 		return user;
 	}

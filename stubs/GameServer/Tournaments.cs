@@ -28,7 +28,7 @@ public partial class GameServer
 	public class Score
 	{
 		public User User;
-		public string TournamentId, EntryId, Stats;
+		public string TournamentId, Stats;
 		public int Points;
 		public DateTime Day;
 	}
@@ -132,7 +132,7 @@ public partial class GameServer
 		if (!entries.Exists(e => e.Id == entryId && e.User == user && e.TournamentId == tournamentId)) return Failed("There is no such entry");
 		scores.Add(new Score
 		{
-			User = user, TournamentId = tournamentId, EntryId = entryId, Points = (int)request.Body["points"], Stats = (string)request.Body["stats"], Day = DateTime.Today,
+			User = user, TournamentId = tournamentId, Points = (int)request.Body["points"], Stats = (string)request.Body["stats"], Day = DateTime.Today,
 		});
 		return Success();
 	}

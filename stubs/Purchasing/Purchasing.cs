@@ -1,4 +1,4 @@
-// Plain stand-in for Unity IAP (in-app billing): the types the game names; no payment is ever taken, so every purchase fails unpaid.
+// Plain stand-in for Unity IAP (in-app billing): the types the game names. Nothing hands the game a store controller, so no payment is ever taken.
 using System;
 
 namespace UnityEngine.Purchasing
@@ -53,18 +53,5 @@ namespace UnityEngine.Purchasing
 		static readonly StandardPurchasingModule instance = new StandardPurchasingModule();
 		public static StandardPurchasingModule Instance() { return instance; }
 		public FakeStoreUIMode useFakeStoreUIMode;
-	}
-
-	/// <summary>The phone's store as a host may hand it to a listener's OnInitialized: it takes no payment, so every purchase fails as declined.</summary>
-	public class LocalStoreController : IStoreController
-	{
-		readonly IStoreListener listener;
-		public LocalStoreController(IStoreListener listener) { this.listener = listener; }
-
-		public void InitiatePurchase(string productId)
-		{
-			Console.WriteLine("[store] purchase of " + productId + " declined: no payment was made");
-			listener.OnPurchaseFailed(new Product(new ProductDefinition(productId)), PurchaseFailureReason.PaymentDeclined);
-		}
 	}
 }

@@ -181,13 +181,8 @@ namespace Soomla.Store
 		internal override void Buy(string payload)
 		{
 			StoreEvents.OnMarketPurchaseStarted?.Invoke(AssociatedItem);
-			if (!MarketBilling.Purchase(productId, price))
-			{
-				StoreEvents.OnMarketPurchaseCancelled?.Invoke(AssociatedItem);
-				return;
-			}
-			AssociatedItem.Give(1);
-			StoreEvents.OnMarketPurchase?.Invoke(AssociatedItem, payload, new Dictionary<string, string>());
+			MarketBilling.Purchase(productId, price);
+			StoreEvents.OnMarketPurchaseCancelled?.Invoke(AssociatedItem);
 		}
 	}
 

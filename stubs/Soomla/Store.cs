@@ -1,6 +1,6 @@
 // Working replacement of the Soomla store library for this game (the members the game calls), not the
 // library itself: the store's start, its catalogue, the inventory kept in PlayerPrefs, its events and
-// the market billing, which here answers every purchase unpaid unless a test says otherwise.
+// the market billing, which here answers every purchase unpaid.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -80,15 +80,12 @@ namespace Soomla.Store
 		public InsufficientFundsException(string itemId, int amount) : base("Not enough '" + itemId + "': " + amount + " needed.") { }
 	}
 
-	/// <summary>The market's billing. It answers every purchase unpaid; only a test may set answersPaid to make it answer paid.</summary>
+	/// <summary>The market's billing. It answers every purchase unpaid.</summary>
 	public static class MarketBilling
 	{
-		public static bool answersPaid;
-
-		internal static bool Purchase(string productId, double price)
+		internal static void Purchase(string productId, double price)
 		{
-			Debug.Log("[billing] " + productId + " (" + price + "): " + (answersPaid ? "paid" : "not paid"));
-			return answersPaid;
+			Debug.Log("[billing] " + productId + " (" + price + "): not paid");
 		}
 	}
 
@@ -147,15 +144,6 @@ namespace Soomla.Store
 		public static void GiveItem(string itemId, int amount) { StoreInfo.GetItemByItemId(itemId).Give(amount); }
 
 		public static void TakeItem(string itemId, int amount) { StoreInfo.GetItemByItemId(itemId).Take(amount); }
-
-		/// <summary>Buys the item at its price: a virtual price is paid at once, a market price goes to MarketBilling.</summary>
-		public static void BuyItem(string itemId)
-		{
-			var item = StoreInfo.GetItemByItemId(itemId) as PurchasableVirtualItem;
-			if (item == null)
-				throw new VirtualItemNotFoundException(itemId);
-			item.PurchaseType.Buy("");
-		}
 
 		/// <summary>Buys the next upgrade in the good's chain; throws InsufficientFundsException when short of its price.</summary>
 		public static void UpgradeGood(string goodItemId)

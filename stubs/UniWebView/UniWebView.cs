@@ -68,22 +68,20 @@ public class UniWebView : MonoBehaviour
 				args[WebUtility.UrlDecode(eq < 0 ? pair : pair.Substring(0, eq))] = eq < 0 ? "" : WebUtility.UrlDecode(pair.Substring(eq + 1));
 			}
 		string path = WebUtility.UrlDecode((q < 0 ? rest : rest.Substring(0, q)).TrimEnd('/'));
-		OnReceivedMessage?.Invoke(this, new UniWebViewMessage(path, args, rawUrl));
+		OnReceivedMessage?.Invoke(this, new UniWebViewMessage(path, args));
 	}
 }
 
 public class UniWebViewMessage
 {
-	public UniWebViewMessage(string path, Dictionary<string, string> args, string rawMessage)
+	public UniWebViewMessage(string path, Dictionary<string, string> args)
 	{
 		this.path = path;
 		this.args = args;
-		this.rawMessage = rawMessage;
 	}
 
 	public string path { get; private set; }
 	public Dictionary<string, string> args { get; private set; }
-	public string rawMessage { get; private set; }
 }
 
 public class UniWebViewEdgeInsets

@@ -41,8 +41,7 @@ namespace UnityEngine
 			}
 		}
 		public static void OpenURL(string url) { Console.WriteLine("[browser opens] " + url); }
-		public static bool isQuitting { get; private set; }
-		public static void Quit() { isQuitting = true; }
+		public static void Quit() { }
 	}
 
 	/// <summary>Kept in prefs.json in Application.persistentDataPath, written at every change.</summary>
@@ -91,7 +90,6 @@ namespace UnityEngine
 			return Values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetInt32() : defaultValue;
 		}
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void DeleteKey(string key) { if (Values.Remove(key)) Write(); }
 		public static void Save() { }
 	}
 
@@ -163,7 +161,6 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get { return 1280; } }
 		public static int height { get { return 720; } }
 	}
 
@@ -208,7 +205,6 @@ namespace UnityEngine
 
 	public class AudioClip : Object
 	{
-		public float length;
 	}
 
 	/// <summary>Plays nothing: it keeps what it was told.</summary>

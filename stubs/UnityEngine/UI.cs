@@ -71,13 +71,11 @@ namespace UnityEngine.Events
 
 	public abstract class UnityEventBase
 	{
-		public abstract int listenerCount { get; }
 	}
 
 	public class UnityEvent : UnityEventBase
 	{
 		readonly List<UnityAction> listeners = new List<UnityAction>();
-		public override int listenerCount { get { return listeners.Count; } }
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
@@ -87,7 +85,6 @@ namespace UnityEngine.Events
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-		public override int listenerCount { get { return listeners.Count; } }
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
 		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
@@ -180,7 +177,7 @@ namespace UnityEngine.UI
 			set
 			{
 				if (on == value) return;
-				if (!value && toggleGroup != null && !toggleGroup.allowSwitchOff && !toggleGroup.toggles.Exists(t => t != this && t.on)) return;
+				if (!value && toggleGroup != null && !toggleGroup.toggles.Exists(t => t != this && t.on)) return;
 				on = value;
 				if (value && toggleGroup != null) foreach (var t in toggleGroup.toggles.ToArray()) if (t != this) t.isOn = false;
 				onValueChanged.Invoke(value);
@@ -190,7 +187,6 @@ namespace UnityEngine.UI
 
 	public class ToggleGroup : UIBehaviour
 	{
-		public bool allowSwitchOff;
 		internal readonly List<Toggle> toggles = new List<Toggle>();
 	}
 
