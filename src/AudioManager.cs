@@ -64,11 +64,12 @@ public class AudioManager : Singleton<AudioManager>
 	/// </summary>
 	public void UpdateSFXPlayers()
 	{
+		bool mute = !IsSFXOn();
 		foreach (AudioSource source in FindObjectsOfType<AudioSource>())
 		{
 			if (source != musicSource)
 			{
-				source.mute = !IsSFXOn();
+				source.mute = mute;
 			}
 		}
 	}
