@@ -123,21 +123,13 @@ namespace Host
 
 		static void BuildDialogs(Transform canvas)
 		{
-			var login = Make("FBLoginDialog", canvas);
-			login.AddComponent<Animator>();
-			login.AddComponent<AudioSource>();
+			var login = Dialog("FBLoginDialog", canvas);
 			var fb = login.AddComponent<FBLoginPopUpDialog>();
 			Label("Message", login.transform, "Sign in with Facebook to compete in online tournaments");
 			MakeButton("Login", login.transform, "Log in with Facebook", fb.FBLogin);
 			MakeButton("Close", login.transform, "Close", fb.Dismiss);
 
-			var dialog2 = Make("PopUpDialog2", canvas);
-			dialog2.AddComponent<Animator>();
-			dialog2.AddComponent<AudioSource>();
-			var popUp2 = dialog2.AddComponent<PopUpDialog2>();
-			popUp2.title = Label("Title", dialog2.transform);
-			popUp2.message = Label("Message", dialog2.transform);
-			popUp2.buttons = new[] { MakeButton("Button1", dialog2.transform, ""), MakeButton("Button2", dialog2.transform, ""), MakeButton("Button3", dialog2.transform, "") };
+			BuildPopUpDialog<PopUpDialog2>("PopUpDialog2", canvas);
 
 			var progress = Make("ProgressDialog", canvas);
 			progress.AddComponent<Animator>();

@@ -74,9 +74,7 @@ namespace Host
 
 		static void BuildUnlockDialog(Transform canvas)
 		{
-			var go = Make("LeagueUnlockDialog", canvas);
-			go.AddComponent<Animator>();
-			go.AddComponent<AudioSource>();
+			var go = Dialog("LeagueUnlockDialog", canvas);
 			var dialog = go.AddComponent<LeagueUnlockDialog>();
 			dialog.title = Label("Title", go.transform);
 			dialog.message = Label("Message", go.transform);

@@ -96,7 +96,7 @@ namespace Host
 			LeagueScene.Build(sm, canvas);
 
 			MatchOverScene.Build(sm, canvas);
-			BuildPopUpDialog(canvas);
+			BuildPopUpDialog<PopUpDialog>("PopUpDialog", canvas);
 			TrainingScene.Build(canvas);
 			ESportsScene.Build(sm, canvas);
 			SettingsScene.Build(gm.GetComponent<GameManager>(), canvas, start);
@@ -121,12 +121,19 @@ namespace Host
 			play.onClick.AddListener(load.OnClick);
 		}
 
-		static void BuildPopUpDialog(Transform canvas)
+		/// <summary>A dialog's object: its open/close animator and its sound.</summary>
+		public static GameObject Dialog(string name, Transform canvas)
 		{
-			var dialog = Make("PopUpDialog", canvas);
+			var dialog = Make(name, canvas);
 			dialog.AddComponent<Animator>();
 			dialog.AddComponent<AudioSource>();
-			var popUp = dialog.AddComponent<PopUpDialog>();
+			return dialog;
+		}
+
+		public static void BuildPopUpDialog<T>(string name, Transform canvas) where T : MessageDialog<T>
+		{
+			var dialog = Dialog(name, canvas);
+			var popUp = dialog.AddComponent<T>();
 			popUp.title = Label("Title", dialog.transform);
 			popUp.message = Label("Message", dialog.transform);
 			popUp.buttons = new[] { MakeButton("Button1", dialog.transform, ""), MakeButton("Button2", dialog.transform, ""), MakeButton("Button3", dialog.transform, "") };

@@ -15,9 +15,7 @@ namespace Host
 			settings.notificationsToggle = Toggle("Notifications", settings.transform, gameManager.SetNotifications);
 			settings.difficulty = MainScene.Label("Difficulty", settings.transform);
 
-			var dialog = MainScene.Make("InfoDialog", canvas);
-			dialog.AddComponent<Animator>();
-			dialog.AddComponent<AudioSource>();
+			var dialog = MainScene.Dialog("InfoDialog", canvas);
 			MainScene.Label("Text", dialog.transform, "Win your league to move up, from Local to International.");
 			dialog.AddComponent<InfoDialog>().okButton = MainScene.MakeButton("OK", dialog.transform, "OK").gameObject.AddComponent<DialogButtonControl>();
 			var info = MainScene.MakeButton("Info", start, "Info");

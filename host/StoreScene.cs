@@ -61,13 +61,5 @@ namespace Host
 			control.currSymbol = "N";
 			MakeButton("Buy", item.transform, "Buy", control.OnClick);
 		}
-
-		static GameObject Dialog(string name, Transform canvas)
-		{
-			var dialog = Make(name, canvas);
-			dialog.AddComponent<Animator>();
-			dialog.AddComponent<AudioSource>();
-			return dialog;
-		}
 	}
 }
