@@ -11,11 +11,7 @@ namespace Game.Tests
 		static string OpenBoard(Play play, string facebookId = null, string name = null)
 		{
 			Play.GoPro();
-			Environment.SetEnvironmentVariable("FB_USER_ID", facebookId);
-			Environment.SetEnvironmentVariable("FB_USER_NAME", name);
-			play.Do("click Leaderboards", "wait 1");
-			Environment.SetEnvironmentVariable("FB_USER_ID", null);
-			Environment.SetEnvironmentVariable("FB_USER_NAME", null);
+			play.AsFacebookUser(facebookId, name, "click Leaderboards", "wait 1");
 			return play.Do("click Leaderboards", "wait 1", "show");
 		}
 

@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Text.RegularExpressions;
 using Host;
-using Soomla.Store;
 using UnityEngine;
 using Xunit;
 
@@ -176,8 +175,7 @@ namespace Game.Tests
 		{
 			using (var play = new Play())
 			{
-				SoomlaStore.Initialize(new LandaTroAssets());
-				StoreInventory.GiveItem("go_pro", 1);
+				Play.GoPro();
 				play.Do("click League", "wait 1", "click Local", "wait 1");
 				Leagues.SaveMatchResults(2, 0, true);
 				play.Do("click LeaguePanel/Back", "wait 1", "click LeagueSelectPanel/Back", "wait 1");

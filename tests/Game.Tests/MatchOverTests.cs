@@ -39,15 +39,15 @@ namespace Game.Tests
 				Assert.True(coins > 0);
 				Assert.Contains("Coins: \"" + coins + "\"", shown);
 				Assert.Equal(coins, StoreInventory.GetItemBalance("currency_coin"));
-				Assert.Equal(coins.ToString(), HostGame.Find("Wallet/Coins").GetComponent<Text>().text);
+				Assert.Equal(coins.ToString(), Play.Find<Text>("Wallet/Coins").text);
 				int xp = Singleton<MyTeam>.Instance.XP;
-				Assert.Equal(xp / 200f, HostGame.Find("Wallet/XPBar").GetComponent<Image>().fillAmount, 3);
+				Assert.Equal(xp / 200f, Play.Find<Image>("Wallet/XPBar").fillAmount, 3);
 				Assert.Equal(1, Singleton<MyTeam>.Instance.teamStats.gamesPlayed);
 				Assert.Equal(score[0], Singleton<MyTeam>.Instance.teamStats.goalsScored);
 
 				play.game.Restart();
 				play.Do("wait 1");
-				Assert.Equal(coins.ToString(), HostGame.Find("Wallet/Coins").GetComponent<Text>().text);
+				Assert.Equal(coins.ToString(), Play.Find<Text>("Wallet/Coins").text);
 				Assert.Equal(xp, Singleton<MyTeam>.Instance.XP);
 				Assert.Equal(1, Singleton<MyTeam>.Instance.teamStats.gamesPlayed);
 			}
@@ -85,8 +85,9 @@ namespace Game.Tests
 				Assert.Equal(4, Play.Find<EnergyResourceManager>("GameManager").energy);
 				play.Do("wait 300");
 				Assert.Equal(5, Play.Find<EnergyResourceManager>("GameManager").energy);
-				Assert.Contains("Bar: \"|\" x5", play.Do("show Wallet"));
-				Assert.Contains("EnergyTimer: \"\"", play.Do("show Wallet"));
+				string wallet = play.Do("show Wallet");
+				Assert.Contains("Bar: \"|\" x5", wallet);
+				Assert.Contains("EnergyTimer: \"\"", wallet);
 			}
 		}
 	}

@@ -46,9 +46,15 @@ namespace Game.Tests
 		/// <summary>Signs in through the sign-in dialog as the Facebook user given (by default a new player).</summary>
 		public void SignIn(string facebookId = null, string name = null)
 		{
+			AsFacebookUser(facebookId, name, "click ESports", "click Login", "wait 1");
+		}
+
+		/// <summary>The commands with the Facebook user given as the one a sign-in gets.</summary>
+		public void AsFacebookUser(string facebookId, string name, params string[] commands)
+		{
 			Environment.SetEnvironmentVariable("FB_USER_ID", facebookId);
 			Environment.SetEnvironmentVariable("FB_USER_NAME", name);
-			Do("click ESports", "click Login", "wait 1");
+			Do(commands);
 			Environment.SetEnvironmentVariable("FB_USER_ID", null);
 			Environment.SetEnvironmentVariable("FB_USER_NAME", null);
 		}

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -55,18 +53,8 @@ namespace Game.Tests
 		[Fact]
 		public void BackSendsTheGameToTheBackgroundWhichPausesItSoTheNextBackDoesAgain()
 		{
-			var console = Console.Out;
-			var output = new StringWriter();
-			try
-			{
-				using (var play = new Play())
-				{
-					Console.SetOut(output);
-					play.Do("key Escape", "key Escape");
-					Assert.Equal(2, output.ToString().Split("[phone] the game goes to the background").Length - 1);
-				}
-			}
-			finally { Console.SetOut(console); }
+			using (var play = new Play())
+				Assert.Equal(2, play.Printed("key Escape", "key Escape").Split("[phone] the game goes to the background").Length - 1);
 		}
 	}
 }
